@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Door014Tape : MonoBehaviour {
+
+
+	public void OnUp()
+	{
+		this.gameObject.GetComponent<Renderer>().enabled=true;
+		this.enabled=false;
+	}
+}

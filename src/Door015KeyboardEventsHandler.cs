@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class Door015KeyboardEventsHandler : MonoBehaviour {
+
+	public KeyboardController keyboardController;
+	
+	private GameManager gameManager;
+
+	void Start () {
+		gameManager = GameObject.FindGameObjectWithTag ("GameManager").GetComponent <GameManager>();
+	}
+	
+	void OnEnable()
+	{
+		if (keyboardController)
+		{
+			keyboardController.OnValidValueEntered += ValidValueEntered;
+		}
+	}
+	
+	void OnDisable()
+	{
+		if (keyboardController)
+		{
+			keyboardController.OnValidValueEntered -= ValidValueEntered;
+		}
+	}
+
+    public void ValidValueEntered()
+    {
+		gameObject.GetComponent<RoomController>().OpenDoor();
+		keyboardController.ToggleKeyboard();
+		if(PlayerPrefs.GetInt("LastOpenedRoomID",1)<16)
+		{
+			PlayerPrefs.SetInt("LastOpenedRoomID",16);
+		}
+		PlayerPrefs.SetInt("Room016State",1);
+		PlayerPrefs.Save();
+    }
+}

@@ -1,0 +1,82 @@
+using UnityEngine;
+public class Door030Box : tk2dUIBaseItemControl
+{
+	public tk2dUIManager uiManager;
+	
+	private bool isBtnActive;
+	
+	private GameManager gameManager;
+
+	public RoomController controller;
+	private Vector3 offset = Vector3.zero;
+	private void Start()
+	{
+		this.gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
+	}
+	private void OnEnable()
+	{
+		if (this.uiItem) {
+			this.uiItem.OnDown += new System.Action(this.ButtonDown);
+			this.uiItem.OnRelease += new System.Action(this.ButtonRelease);
+		}
+	}
+	private void OnDisable()
+	{
+		if (this.uiItem) {
+			this.uiItem.OnDown -= new System.Action(this.ButtonDown);
+			this.uiItem.OnRelease -= new System.Action(this.ButtonRelease);
+		}
+		if (this.isBtnActive) {
+			if (tk2dUIManager.Instance__NoCreate != null) {
+				tk2dUIManager.Instance.OnInputUpdate -= new System.Action(this.UpdateBtnPosition);
+			}
+			this.isBtnActive = false;
+		}
+	}
+	private void UpdateBtnPosition()
+	{
+		Vector3 vector = this.CalculateNewPos();
+		vector.y = base.transform.position.y;
+		vector.z = base.transform.position.z;
+		base.transform.position = vector;
+		if (this.uiItem.transform.localPosition.x > 1.6f) {
+			this.uiItem.transform.localPosition = new Vector3(1.6f, -2.4f, -3f);
+		}
+		if (this.uiItem.transform.localPosition.x <= 1.4f) {
+            AudioSource.PlayClipAtPoint(this.gameManager.sndPushToInventory, Camera.main.transform.position);
+            this.controller.tutorialAnimator.SetInteger("State", 0);
+			LeanTween.moveLocalX(this.gameObject, -2f, 1f).setOnComplete(delegate
+			{
+				this.controller.tutorialAnimator.SetInteger("State", 2);
+			});
+			this.GetComponent<Collider>().enabled = false;
+			this.enabled = false;
+		}
+	}
+	private Vector3 CalculateNewPos()
+	{
+		Vector2 position = this.uiItem.Touch.position;
+		Camera uICameraForControl = tk2dUIManager.Instance.GetUICameraForControl(base.gameObject);
+		Vector3 vector = uICameraForControl.ScreenToWorldPoint(new Vector3(position.x, position.y, base.transform.position.z - uICameraForControl.transform.position.z));
+		vector.z = base.transform.position.z;
+		vector += this.offset;
+		return vector;
+	}
+	public void ButtonDown()
+	{
+		if (!this.isBtnActive) {
+			tk2dUIManager.Instance.OnInputUpdate += new System.Action(this.UpdateBtnPosition);
+		}
+		this.isBtnActive = true;
+		this.offset = Vector3.zero;
+		Vector3 vector = this.CalculateNewPos();
+		this.offset = base.transform.position - vector;
+	}
+	public void ButtonRelease()
+	{
+		if (this.isBtnActive) {
+			tk2dUIManager.Instance.OnInputUpdate -= new System.Action(this.UpdateBtnPosition);
+		}
+		this.isBtnActive = false;
+	}
+}

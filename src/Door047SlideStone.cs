@@ -1,0 +1,97 @@
+using UnityEngine;
+
+public class Door047SlideStone : tk2dUIBaseItemControl
+{
+	public tk2dUIManager uiManager;
+	bool isBtnActive;
+	GameManager gameManager;
+
+	public RoomController controller;
+
+	Vector3 offset = Vector3.zero;
+
+	void Start()
+	{
+		gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
+	}
+
+	void OnEnable()
+	{
+		if (uiItem) {
+			uiItem.OnDown += ButtonDown;
+			uiItem.OnRelease += ButtonRelease;
+		}
+	}
+
+	void OnDisable()
+	{
+		if (uiItem) {
+			uiItem.OnDown -= ButtonDown;
+			uiItem.OnRelease -= ButtonRelease;
+		}
+		if (isBtnActive) {
+			if (tk2dUIManager.Instance__NoCreate != null)
+				tk2dUIManager.Instance.OnInputUpdate -= UpdateBtnPosition;
+			isBtnActive = false;
+		}
+	}
+
+	void UpdateBtnPosition()
+	{
+		Vector3 pos = CalculateNewPos();
+
+		pos.y = transform.position.y;
+		pos.z = transform.position.z;
+
+		transform.position = pos;
+
+		if(transform.localPosition.x > 2f)
+		transform.localPosition = new Vector3(2f, transform.localPosition.y, transform.localPosition.z);
+
+		else if(transform.localPosition.x < 1.3f)
+		{	
+			controller.tutorialAnimator.SetInteger("State", 0);
+
+			AudioSource.PlayClipAtPoint(gameManager.sndPushToInventory, Camera.main.transform.position);
+
+			LeanTween.moveLocalX(gameObject, 0.6f, 0.5f).setOnComplete(()=>{
+				controller.tutorialAnimator.SetInteger("State", 2);
+				gameObject.GetComponent<PickedItem>().enabled = true;
+			});
+			enabled = false;
+		}
+	}
+
+	Vector3 CalculateNewPos()
+	{
+		Vector2 touchPos = uiItem.Touch.position;
+
+		Camera cam = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
+
+		Vector3 worldPos = cam.ScreenToWorldPoint(new Vector3(touchPos.x, touchPos.y, transform.position.z - cam.transform.position.z));
+
+		worldPos.z = transform.position.z;
+		worldPos += offset;
+
+		return worldPos;
+	}
+
+	public void ButtonDown()
+	{
+		if (!isBtnActive)
+			tk2dUIManager.Instance.OnInputUpdate += UpdateBtnPosition;
+		isBtnActive = true;
+		offset = Vector3.zero;
+		Vector3 totalDist = CalculateNewPos();
+		offset = transform.position - totalDist;
+	}
+
+	public void ButtonRelease()
+	{
+		if (isBtnActive)
+			tk2dUIManager.Instance.OnInputUpdate -= UpdateBtnPosition;
+		isBtnActive = false;
+	}
+
+
+}

@@ -1,0 +1,112 @@
+using UnityEngine;
+
+public class Door056Nozzle : tk2dUIBaseItemControl
+{
+	public tk2dUIManager uiManager;
+	private bool isBtnActive;
+	private Vector3 offset = Vector3.zero;
+	private GameManager gameManager;
+	public RoomController controller;
+	public GameObject cork;
+	public GameObject light;
+	public GameObject cover;
+	public GameObject corkItem;
+
+	void Start () {
+		gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
+	}
+
+	private void OnEnable()
+	{
+		if ((bool)uiItem) {
+			uiItem.OnDown += ButtonDown;
+			uiItem.OnRelease += ButtonRelease;
+		}
+	}
+
+	private void OnDisable()
+	{
+		if ((bool)uiItem) {
+			uiItem.OnDown -= ButtonDown;
+			uiItem.OnRelease -= ButtonRelease;
+		}
+		if (isBtnActive) {
+			if (tk2dUIManager.Instance__NoCreate != null) {
+				tk2dUIManager.Instance.OnInputUpdate -= UpdateBtnPosition;
+			}
+			isBtnActive = false;
+		}
+	}
+
+	private void UpdateBtnPosition()
+	{
+		Vector3 vector = CalculateNewPos();
+		vector.z = base.transform.position.z;
+		base.transform.position = vector;
+
+		if (base.transform.localPosition.x > 1.8f) {
+			base.transform.localPosition = new Vector3 (1.8f, base.transform.localPosition.y, base.transform.localPosition.z);
+		} else if (base.transform.localPosition.x < -1.2f) {
+			base.transform.localPosition = new Vector3 (-1.2f, base.transform.localPosition.y, base.transform.localPosition.z);
+		}
+
+		if (base.transform.localPosition.y > 2.5f) {
+			base.transform.localPosition = new Vector3 (base.transform.localPosition.x, 2.5f, base.transform.localPosition.z);
+		} else if (base.transform.localPosition.y < -2f) {
+			base.transform.localPosition = new Vector3 (base.transform.localPosition.x, -2f, base.transform.localPosition.z);
+		}
+		if (Vector2.Distance (cork.transform.localPosition, gameObject.transform.localPosition) < 0.3f) {
+			ButtonRelease ();
+			controller.tutorialAnimator.SetInteger ("State", 0);
+			AudioSource.PlayClipAtPoint (gameManager.sndSnake, Camera.main.transform.position);
+			base.transform.localPosition = new Vector3 (1.55f,0.7f, -2);
+
+			Invoke ("Delay", 2f);
+			GetComponent<Collider> ().enabled = false;
+			this.enabled = false;
+		}
+	}
+
+	private void Delay(){
+		AudioSource.PlayClipAtPoint (gameManager.sndBeep2, Camera.main.transform.position);
+		cover.GetComponent<Collider> ().enabled = true;
+		light.GetComponent<tk2dSprite> ().color = new Color (0, 255, 0);
+		corkItem.GetComponent<PickedItem> ().stateOnSelect = 1;
+		corkItem.GetComponent<PickedItem> ().stateOnDeselect = 2;
+		corkItem.GetComponent<PickedItem> ().stateOnPickup = 2;
+		LeanTween.moveLocal (gameObject, new Vector2 (-2.5f, -1.5f), 1f).setOnComplete ( () => {
+			controller.tutorialAnimator.SetInteger ("State", 2);
+		});
+	}
+
+	private Vector3 CalculateNewPos()
+	{
+		Vector2 vector = uiItem.Touch.position;
+		Camera uICameraForControl = tk2dUIManager.Instance.GetUICameraForControl(base.gameObject);
+		Vector3 vector2 = uICameraForControl.ScreenToWorldPoint(new Vector3(vector.x, vector.y, base.transform.position.z - uICameraForControl.transform.position.z));
+		vector2.z = base.transform.position.z;
+		vector2 += offset;
+		return vector2;
+	}
+
+	public void ButtonDown()
+	{
+		if (!isBtnActive) {
+			tk2dUIManager.Instance.OnInputUpdate += UpdateBtnPosition;
+		}
+		AudioSource.PlayClipAtPoint (gameManager.sndClick, Camera.main.transform.position);
+		isBtnActive = true;
+		offset = Vector3.zero;
+		Vector3 vector = CalculateNewPos();
+		offset = base.transform.position - vector;
+	}
+
+
+	public void ButtonRelease()
+	{
+		if (isBtnActive) {
+			tk2dUIManager.Instance.OnInputUpdate -= UpdateBtnPosition;
+		}
+		isBtnActive = false;
+	}
+}

@@ -1,0 +1,135 @@
+using UnityEngine;
+
+public class Door060Gas : tk2dUIBaseItemControl
+{
+	public tk2dUIManager uiManager;
+	private bool isBtnActive;
+	private Vector3 offset = Vector3.zero;
+	private GameManager gameManager;
+	public RoomController controller;
+	public GameObject flame;
+	public GameObject bolt1;
+	public GameObject bolt2;
+	private int topBolt;
+	private int bottomBolt;
+	private bool isActiveTop;
+	private bool isActiveBottom;
+	public Door060BoltController boltController;
+
+	void Start () {
+		gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
+	}
+
+	private void OnEnable()
+	{
+		if ((bool)uiItem) {
+			uiItem.OnDown += ButtonDown;
+			uiItem.OnRelease += ButtonRelease;
+		}
+	}
+
+	private void OnDisable()
+	{
+		if ((bool)uiItem) {
+			uiItem.OnDown -= ButtonDown;
+			uiItem.OnRelease -= ButtonRelease;
+		}
+		if (isBtnActive) {
+			if (tk2dUIManager.Instance__NoCreate != null) {
+				tk2dUIManager.Instance.OnInputUpdate -= UpdateBtnPosition;
+			}
+			isBtnActive = false;
+		}
+	}
+
+	private void UpdateBtnPosition()
+	{
+		Vector3 vector = CalculateNewPos();
+		vector.z = base.transform.position.z;
+		base.transform.position = vector;
+
+		if (base.transform.localPosition.x > 1.5f) {
+			base.transform.localPosition = new Vector3 (1.5f, base.transform.localPosition.y, base.transform.localPosition.z);
+		} else if (base.transform.localPosition.x < -2.3f) {
+			base.transform.localPosition = new Vector3 (-2.3f, base.transform.localPosition.y, base.transform.localPosition.z);
+		}
+
+		if (base.transform.localPosition.y > 2.8f) {
+			base.transform.localPosition = new Vector3 (base.transform.localPosition.x, 2.8f, base.transform.localPosition.z);
+		} else if (base.transform.localPosition.y < -1.8f) {
+			base.transform.localPosition = new Vector3 (base.transform.localPosition.x, -1.8f, base.transform.localPosition.z);
+		}
+
+
+		if (bolt1.activeSelf) {
+			if (Vector2.Distance (bolt1.transform.position, gameObject.transform.position) < 0.5f) {
+				if (!isActiveTop) {
+					isActiveTop = true;
+					AudioSource.PlayClipAtPoint (gameManager.sndBeep, Camera.main.transform.position);
+					topBolt++;
+					if (topBolt > 2) {
+						bolt1.SetActive (false);
+						AudioSource.PlayClipAtPoint (gameManager.sndMagic, Camera.main.transform.position);
+						boltController.CheckBolts ();
+					}
+				}
+			} else {
+				isActiveTop = false;
+			}
+		}
+
+		if (bolt2.activeSelf) {
+			if ( Vector2.Distance (bolt2.transform.position, gameObject.transform.position) < 0.5f) {
+				if (!isActiveBottom) {
+					isActiveBottom = true;
+					AudioSource.PlayClipAtPoint (gameManager.sndBeep, Camera.main.transform.position);
+					bottomBolt++;
+					if (bottomBolt > 2) {
+						bolt2.SetActive (false);
+						AudioSource.PlayClipAtPoint (gameManager.sndMagic, Camera.main.transform.position);
+						boltController.CheckBolts ();
+					}
+				}
+			} else {
+				isActiveBottom = false;
+			}
+		}
+
+
+	}
+
+	private Vector3 CalculateNewPos()
+	{
+		Vector2 vector = uiItem.Touch.position;
+		Camera uICameraForControl = tk2dUIManager.Instance.GetUICameraForControl(base.gameObject);
+		Vector3 vector2 = uICameraForControl.ScreenToWorldPoint(new Vector3(vector.x, vector.y, base.transform.position.z - uICameraForControl.transform.position.z));
+		vector2.z = base.transform.position.z;
+		vector2 += offset;
+		return vector2;
+	}
+
+	public void ButtonDown()
+	{
+		if (!isBtnActive) {
+			tk2dUIManager.Instance.OnInputUpdate += UpdateBtnPosition;
+		}
+		flame.SetActive (true);
+		GetComponent<Renderer> ().enabled = false;
+		AudioSource.PlayClipAtPoint (gameManager.sndClick, Camera.main.transform.position);
+		isBtnActive = true;
+		offset = Vector3.zero;
+		Vector3 vector = CalculateNewPos();
+		offset = base.transform.position - vector;
+		AudioSource.PlayClipAtPoint (gameManager.sndSnake, Camera.main.transform.position);
+	}
+
+
+	public void ButtonRelease(){
+		if (isBtnActive) {
+			tk2dUIManager.Instance.OnInputUpdate -= UpdateBtnPosition;
+		}
+		isBtnActive = false;
+		flame.SetActive (false);
+		GetComponent<Renderer> ().enabled = true;
+	}
+}

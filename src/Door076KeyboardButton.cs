@@ -1,0 +1,41 @@
+using UnityEngine;
+using tk2dUI;
+
+public class Door076KeyboardButton : tk2dUIBaseItemControl 
+{
+	public KeyboardController keyboardController;
+	GameManager gameManager;
+	public RoomController controller;
+	
+	// Use this for initialization
+	void Start () {
+		gameManager = GameObject.FindGameObjectWithTag ("GameManager").GetComponent<GameManager> ();
+	}
+
+	void OnEnable()
+	{
+		if (uiItem) 
+		{
+			uiItem.OnClick += Clicked;
+		}
+	}
+	
+	void OnDisable()
+	{
+		if (uiItem) 
+		{
+			uiItem.OnClick -= Clicked;
+		}
+	}
+	
+	public void Clicked()
+	{
+		if (gameManager.GetDoorState () == 0) 
+		{
+			AudioSource.PlayClipAtPoint (gameManager.sndBeep2, Camera.main.transform.position);
+			keyboardController.ToggleKeyboard ();
+		}
+	}
+	
+
+}

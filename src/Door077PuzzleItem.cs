@@ -1,0 +1,100 @@
+using UnityEngine;
+
+public class Door077PuzzleItem : tk2dUIBaseItemControl {
+    public tk2dUIManager uiManager;
+    bool isBtnActive = false;
+    GameManager gameManager;
+    public RoomController controller;
+    public GameObject puzzleItem;
+    public Door077PuzzleController puzzleController;
+
+    Vector3 pos;
+    Vector3 offset = Vector3.zero;
+
+    // Start is called before the first frame update
+    void Start() {
+        gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
+        pos = transform.localPosition;
+    }
+
+    void OnEnable() {
+        if (uiItem) {
+            uiItem.OnDown += ButtonDown;
+            uiItem.OnRelease += ButtonRelease;
+        }
+    }
+
+    void OnDisable() {
+        if (uiItem) {
+            uiItem.OnDown -= ButtonDown;
+            uiItem.OnRelease -= ButtonRelease;
+        }
+        if (isBtnActive) {
+            if (tk2dUIManager.Instance__NoCreate != null) {
+                tk2dUIManager.Instance.OnInputUpdate -= UpdateBtnPosition;
+            }
+            isBtnActive = false;
+        }
+    }
+
+    void UpdateBtnPosition() {
+        Vector3 v = CalculateNewPos();
+        v.z = transform.position.z;
+        transform.position = v;
+
+        if (transform.localPosition.x > 2.3f) {
+            transform.localPosition = new Vector3(2.3f, transform.localPosition.y, transform.localPosition.z);
+        } else if (transform.localPosition.x < -2.5f) {
+            transform.localPosition = new Vector3(-2.5f, transform.localPosition.y, transform.localPosition.z);
+        }
+
+        if (transform.localPosition.y > 3.2f) {
+            transform.localPosition = new Vector3(transform.localPosition.x, 3.2f, transform.localPosition.z);
+        } else if (transform.localPosition.y < -2.2f) {
+            transform.localPosition = new Vector3(transform.localPosition.x, -2.2f, transform.localPosition.z);
+        }
+
+        if (Vector2.Distance(transform.position, puzzleItem.transform.position) < 0.1f) {
+            ButtonRelease();
+            AudioSource.PlayClipAtPoint(gameManager.sndClick, Camera.main.transform.position);
+            puzzleItem.GetComponent<Renderer>().enabled = true;
+            gameObject.SetActive(false);
+            puzzleController.Check();
+            enabled = false;
+        }
+    }
+
+    Vector3 CalculateNewPos() {
+        Vector2 touchPos = uiItem.Touch.position;
+        Camera cam = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
+        Vector3 v = cam.ScreenToWorldPoint(new Vector3(touchPos.x, touchPos.y, transform.position.z - cam.transform.position.z));
+        v.z = transform.position.z;
+        v += offset;
+
+        return v;
+    }
+
+    public void ButtonDown() {
+        if (!isBtnActive) {
+            tk2dUIManager.Instance.OnInputUpdate += UpdateBtnPosition;
+        }
+        transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, -12);
+
+        AudioSource.PlayClipAtPoint(gameManager.sndClick, Camera.main.transform.position);
+
+        isBtnActive = true;
+
+        offset = Vector3.zero;
+        Vector3 v = CalculateNewPos();
+        offset = transform.position - v;
+    }
+
+    public void ButtonRelease() {
+        if (isBtnActive) {
+            tk2dUIManager.Instance.OnInputUpdate -= UpdateBtnPosition;
+        }
+        isBtnActive = false;
+
+        transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, pos.z);
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Door090Hummer : MonoBehaviour
+{
+    public void OnRelease()
+    {
+        gameObject.GetComponent<tk2dSprite>().SetSprite("hummer");
+        enabled = false;
+    }
+}
