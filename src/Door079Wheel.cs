@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Door079Wheel : MonoBehaviour {
+	public bool isEndRight, isEndLeft;
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class RoomController : MonoBehaviour {
+	public Animator tutorialAnimator;
+	public GameObject door;
+	private GameManager gameManager;
+
+	void Start () {
+		gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
+	}
+
+	public void OpenDoor(){
+		gameManager.CallOnDoorOpening();
+		AudioSource.PlayClipAtPoint (gameManager.sndTick, Camera.main.transform.position);
+		LeanTween.moveLocalY (door, door.transform.localPosition.y + 5, 1f).setOnComplete (() => {
+			if (gameManager.GetDoorState () == 1) {
+				gameManager.CallOnDoorOpened ();
+			}
+		});
+	}
+
+	public void HideObjects(){
+		gameObject.SetActive(false);
+	}
+}
