@@ -9,7 +9,7 @@ public class PickedItem : MonoBehaviour {
 	public int currentState;
 	private GameManager gameManager;
 
-	void Start () {
+	void Awake () {
 		gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
 	}
 

@@ -74,8 +74,9 @@ static class Scene
 
 	public static PickedItem Use(string name)
 	{
+		PickedItem item = Item(name);
 		Frame();
-		return Use(Item(name));
+		return Use(item);
 	}
 
 	public static void Frame() { Host.Frame(); }
