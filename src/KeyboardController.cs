@@ -4,17 +4,21 @@ public class KeyboardController : MonoBehaviour {
 	public event System.Action OnValidValueEntered;
 	public string validValue;
 	public string currentValue;
-	public GameObject keyboard;
 	private GameManager gameManager;
+	private float hiddenX;
+	private bool isShown;
 
 	void Start () {
 		gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
 		currentValue = string.Empty;
+		hiddenX = transform.localPosition.x;
 	}
 
+	//выдвигаем клавиатуру или прячем обратно
 	public void ToggleKeyboard(){
 		currentValue = string.Empty;
-		keyboard.SetActive(!keyboard.activeSelf);
+		isShown = !isShown;
+		LeanTween.moveLocalX(gameObject, isShown ? 0 : hiddenX, 0.5f);
 	}
 
 	public void PutValue(string value){

@@ -12,7 +12,7 @@ public class RoomController : MonoBehaviour {
 	public void OpenDoor(){
 		gameManager.CallOnDoorOpening();
 		AudioSource.PlayClipAtPoint (gameManager.sndTick, Camera.main.transform.position);
-		LeanTween.moveLocalY (door, door.transform.localPosition.y + 5, 1f).setOnComplete (() => {
+		LeanTween.alpha (door, 0, 1f).setOnComplete (() => {
 			if (gameManager.GetDoorState () == 1) {
 				gameManager.CallOnDoorOpened ();
 			}
