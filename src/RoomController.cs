@@ -10,6 +10,7 @@ public class RoomController : MonoBehaviour {
 	}
 
 	public void OpenDoor(){
+		if (gameManager.GetDoorState() != 0) return;
 		gameManager.CallOnDoorOpening();
 		AudioSource.PlayClipAtPoint (gameManager.sndTick, Camera.main.transform.position);
 		LeanTween.moveLocalY (door, door.transform.localPosition.y + 5, 1f).setOnComplete (() => {
