@@ -10,6 +10,7 @@ public class RoomController : MonoBehaviour {
 	}
 
 	public void OpenDoor(){
+		if (gameManager.GetDoorState() != 0) return;
 		gameManager.CallOnDoorOpening();
 		AudioSource.PlayClipAtPoint (gameManager.sndTick, Camera.main.transform.position);
 		LeanTween.alpha (door, 0, 1f).setOnComplete (() => {
