@@ -3,13 +3,6 @@ using Xunit;
 
 public class Rooms29To35Tests
 {
-	static GameObject Hidden(string name)
-	{
-		GameObject o = Scene.Object(name);
-		o.SetActive(false);
-		return o;
-	}
-
 	static PickedItem HiddenItem(string name)
 	{
 		PickedItem item = Scene.Item(name);
@@ -26,7 +19,7 @@ public class Rooms29To35Tests
 		box.tool = HiddenItem("Tool").gameObject;
 		Door029Wall wall = Scene.Add<Door029Wall>("Wall");
 		wall.controller = Scene.Room;
-		wall.wall2 = Hidden("Wall2");
+		wall.wall2 = Scene.Hidden("Wall2");
 		wall.warning = Scene.Object("Warning");
 		wall.slider = Scene.Add<Door029Slider>("Slider").gameObject;
 		wall.slider.transform.localPosition = new Vector3(0, 0.1f, 0);
@@ -192,7 +185,7 @@ public class Rooms29To35Tests
 		Door033SlideDoor hatch = Scene.Add<Door033SlideDoor>("Hatch");
 		hatch.controller = Scene.Room;
 		hatch.GetComponent<Collider>().enabled = false;
-		hatch.stairs = Hidden("Stairs");
+		hatch.stairs = Scene.Hidden("Stairs");
 		hatch.swithLevelRegion = Scene.Object("SwitchLevelRegion");
 		PickedItem stairsItem = Scene.Item("StairsItem");
 		stairsItem.GetComponent<Collider>().enabled = false;

@@ -4,13 +4,6 @@ using Xunit;
 
 public class Rooms44To58Tests
 {
-	static GameObject Hidden(string name)
-	{
-		GameObject o = Scene.Object(name);
-		o.SetActive(false);
-		return o;
-	}
-
 	static PickedItem Untouchable(string name)
 	{
 		PickedItem item = Scene.Item(name);
@@ -94,7 +87,7 @@ public class Rooms44To58Tests
 		boxes.cloth = cloth.gameObject;
 		Door046Dog dog = Scene.Add<Door046Dog>("Dog");
 		dog.controller = room;
-		dog.clothDog = Hidden("ClothDog");
+		dog.clothDog = Scene.Hidden("ClothDog");
 		dog.switchLevelRegion = Scene.Object("SwitchLevelRegion");
 		Scene.Frame();
 		dog.HideDog();
@@ -148,7 +141,7 @@ public class Rooms44To58Tests
 		RoomController room = Scene.Start(55);
 		Door055Dogs dogs = Scene.Add<Door055Dogs>("Dogs");
 		dogs.controller = room;
-		dogs.plate = Hidden("Plate");
+		dogs.plate = Scene.Hidden("Plate");
 		dogs.switchLevelRegion = Scene.Object("SwitchLevelRegion");
 		PickedItem knife = Untouchable("Knife"), jar = Untouchable("Jar");
 		jar.enabled = false;
@@ -183,7 +176,7 @@ public class Rooms44To58Tests
 		RoomController room = Scene.Start(56);
 		Door056Cover cover = Scene.Add<Door056Cover>("Cover");
 		cover.controller = room;
-		cover.cork = Hidden("Cork");
+		cover.cork = Scene.Hidden("Cork");
 		At(cover.cork.transform, 1.55f, 0.7f);
 		cover.light = Scene.Object("Light");
 		cover.switchLevelRegion = Scene.Object("SwitchLevelRegion");
@@ -231,7 +224,7 @@ public class Rooms44To58Tests
 		wheel.controller = room;
 		wheel.jack = jack.gameObject;
 		wheel.wheelItem = wheelItem.gameObject;
-		wheel.cover = Hidden("Cover");
+		wheel.cover = Scene.Hidden("Cover");
 		wheel.GetComponent<tk2dSprite>().collection = new List<string> { "car", "cover", "jack", "wheel" };
 		Scene.Frame();
 		Scene.Use(jackItem);
@@ -264,7 +257,7 @@ public class Rooms44To58Tests
 		glass.controller = room;
 		Door058OpenCarDoor carDoor = Scene.Add<Door058OpenCarDoor>("CarDoor");
 		carDoor.controller = room;
-		carDoor.bottomCarDoor = Hidden("BottomCarDoor");
+		carDoor.bottomCarDoor = Scene.Hidden("BottomCarDoor");
 		carDoor.switchLevelRegion = Scene.Object("SwitchLevelRegion");
 		PickedItem bug = Scene.Item("Bug"), scrap = Scene.Item("Scrap");
 		Scene.Frame();

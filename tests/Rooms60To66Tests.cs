@@ -19,13 +19,6 @@ public class Rooms60To66Tests
 		return o;
 	}
 
-	static PickedItem Take(string name)
-	{
-		PickedItem item = Scene.Item(name);
-		Scene.Frame();
-		return Scene.Use(item);
-	}
-
 	static Vector2 V(float x, float y) { return new Vector2(x, y); }
 
 	[Fact]
@@ -192,7 +185,7 @@ public class Rooms60To66Tests
 		box.boxCover = Obj("Cover", active: false);
 		var chains = Add<Door064Chains>("Chains");
 		chains.switchLevelRegion = Obj("SwitchLevel");
-		Take("Bit");
+		Scene.Use("Bit");
 		glass.CrashGlass();
 		Assert.False(glass.gameObject.activeSelf);
 		Scene.Use(axe);
@@ -224,10 +217,10 @@ public class Rooms60To66Tests
 		stair.switchLevelRegion = Obj("SwitchLevel");
 		mop.gameObject.SetActive(false);
 		stair.gameObject.SetActive(false);
-		Take("Rag");
+		Scene.Use("Rag");
 		holder.ShowMop(); // not the mop
 		Assert.False(mop.gameObject.activeSelf);
-		Take("MopItem");
+		Scene.Use("MopItem");
 		holder.ShowMop();
 		Scene.Frame();
 		Scene.Drag(mop.uiItem, V(0, 0), V(1, 1), V(-1, 0));

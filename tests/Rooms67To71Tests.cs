@@ -6,14 +6,6 @@ public class Rooms67To71Tests
 {
 	static Vector2 V(float x, float y) { return new Vector2(x, y); }
 
-	// an item made, woken by a frame, then taken and selected
-	static void Use(string name)
-	{
-		var item = Scene.Item(name);
-		Scene.Frame();
-		Scene.Use(item);
-	}
-
 	static void Closed() { Assert.Equal(0, Scene.Manager.GetDoorState()); }
 
 	[Fact]
@@ -70,10 +62,10 @@ public class Rooms67To71Tests
 		var knife = Scene.Item("Knife");
 		can.knife = knife.gameObject;
 		knife.gameObject.SetActive(false);
-		Use("Stone");
+		Scene.Use("Stone");
 		can.ClickCan();
 		Assert.False(knife.gameObject.activeSelf);
-		Use("CanItem");
+		Scene.Use("CanItem");
 		can.ClickCan();
 		Assert.True(can.GetComponent<Renderer>().enabled);
 		Scene.Frame();
@@ -106,11 +98,11 @@ public class Rooms67To71Tests
 			pieces[i].puzzleItem = place;
 			pieces[i].transform.localPosition = new Vector3(i - 2, -2, 0);
 		}
-		Use("Stone");
+		Scene.Use("Stone");
 		bridge.ClickBridge();
 		for (int i = 0; i < 5; i++)
 		{
-			Use("Board");
+			Scene.Use("Board");
 			bridge.ClickBridge();
 		}
 		Scene.Run(1.5f);

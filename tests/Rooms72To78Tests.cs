@@ -12,14 +12,6 @@ public class Rooms72To78Tests
 		return o;
 	}
 
-	/// <summary>Scene.Use(name) runs its frame before it makes the item, so the item's Start never runs: make it first.</summary>
-	static void Use(string name)
-	{
-		PickedItem item = Scene.Item(name);
-		Scene.Frame();
-		Scene.Use(item);
-	}
-
 	static bool On(Component c) { return c.GetComponent<Renderer>().enabled; }
 
 	static void Off(Component c) { c.GetComponent<Collider>().enabled = false; }
@@ -82,9 +74,9 @@ public class Rooms72To78Tests
 		pedals.obj.transform.position = new Vector3(1, 1);
 		pedals.nextCollider = nacelle.gameObject;
 		nacelle.switchLevelRegion = Scene.Object("Region");
-		Use("ScrewItem");
+		Scene.Use("ScrewItem");
 		screws[0].Screw();
-		Use("ScrewItem");
+		Scene.Use("ScrewItem");
 		screws[1].Screw();
 		Scene.Use(key);
 		screws[0].Screw();
@@ -136,7 +128,7 @@ public class Rooms72To78Tests
 		Turn(0, 80, 10);
 		handle.OnRelease();
 		Assert.Equal(2f, handle.chain.transform.position.y);
-		Use("HookItem");
+		Scene.Use("HookItem");
 		hook.AddedHook();
 		Scene.Use(screw);
 		handle.OnDown();
@@ -171,7 +163,7 @@ public class Rooms72To78Tests
 		check.oldman = Scene.Object("OldMan");
 		check.switchLevelRegion = Scene.Object("Region");
 		var hammer = Scene.Item("Hammer").gameObject.AddComponent<Door075HummerItem>();
-		Use("Saw");
+		Scene.Use("Saw");
 		slots[0].AddedInstrument();
 		Assert.False(On(slots[0]));
 		slots[1].AddedInstrument();
@@ -181,7 +173,7 @@ public class Rooms72To78Tests
 		slots[0].AddedInstrument();
 		for (int i = 2; i < 5; i++)
 		{
-			Use(names[i]);
+			Scene.Use(names[i]);
 			slots[i].AddedInstrument();
 		}
 		Assert.False(check.oldman.activeSelf);

@@ -42,6 +42,13 @@ static class Scene
 		return o;
 	}
 
+	public static GameObject Hidden(string name)
+	{
+		GameObject o = Object(name);
+		o.SetActive(false);
+		return o;
+	}
+
 	public static T Add<T>(string name, GameObject parent = null) where T : Component, new()
 	{
 		return Object(name, parent).AddComponent<T>();
