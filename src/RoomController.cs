@@ -10,10 +10,14 @@ public class RoomController : MonoBehaviour {
 	}
 
 	public void OpenDoor(){
-		if (gameManager.GetDoorState() != 0) return;
+		//дверь уже открывается или открыта
+		if (gameManager.GetDoorState () != 0) {
+			return;
+		}
 		gameManager.CallOnDoorOpening();
 		AudioSource.PlayClipAtPoint (gameManager.sndTick, Camera.main.transform.position);
 		LeanTween.alpha (door, 0, 1f).setOnComplete (() => {
+			//комнату могли уже покинуть (Door066Door)
 			if (gameManager.GetDoorState () == 1) {
 				gameManager.CallOnDoorOpened ();
 			}

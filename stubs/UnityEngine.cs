@@ -335,7 +335,6 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 
@@ -408,9 +407,7 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public RigidbodyType2D bodyType = RigidbodyType2D.Static;
-		public float mass = 1;
-		public Vector2 velocity;
-		Vector2 force;
+		Vector2 velocity, force;
 
 		public void AddForce(Vector2 f) { force += f; }
 
@@ -418,7 +415,7 @@ namespace UnityEngine
 		{
 			if (bodyType == RigidbodyType2D.Dynamic && gameObject.activeInHierarchy)
 			{
-				velocity += force * (deltaTime / mass);
+				velocity += force * deltaTime;
 				transform.position += (Vector3)(velocity * deltaTime);
 			}
 			force = Vector2.zero;
