@@ -4,18 +4,11 @@ using Xunit;
 
 public class Rooms08To19Tests
 {
-	// Wires the room's controller into a script, as its scene does.
-	static T R<T>(T script) where T : Component
-	{
-		typeof(T).GetField("controller")?.SetValue(script, Scene.Room);
-		return script;
-	}
-
-	static T Add<T>(string name) where T : Component, new() { return R(Scene.Add<T>(name)); }
+	static T Add<T>(string name) where T : Component, new() { return Scene.Wire(Scene.Add<T>(name)); }
 
 	static T Slider<T>(string name, float x, float y) where T : tk2dUIBaseItemControl, new()
 	{
-		T slider = R(Scene.Control<T>(name));
+		T slider = Scene.Wire(Scene.Control<T>(name));
 		slider.transform.position = new Vector3(x, y, -1);
 		return slider;
 	}
@@ -215,7 +208,7 @@ public class Rooms08To19Tests
 		var button = Add<Door014Button>("Button");
 		button.GetComponent<Renderer>().enabled = false;
 		button.transform.position = new Vector3(1.48f, -1.8f);
-		var slide = R(button.gameObject.AddComponent<Door014SlideButton>());
+		var slide = Scene.Wire(button.gameObject.AddComponent<Door014SlideButton>());
 		slide.uiItem = button.gameObject.AddComponent<tk2dUIItem>();
 		slide.enabled = false;
 		buttonItem.gameObject.AddComponent<Door014ButtonItem>().button = button.gameObject;

@@ -4,11 +4,6 @@ using Xunit;
 
 public class Rooms20To27Tests
 {
-	static void AssertShut()
-	{
-		Assert.Equal(0, Scene.Manager.GetDoorState());
-	}
-
 	static T Dim<T>(string name) where T : Component, new()
 	{
 		T t = Scene.Add<T>(name);
@@ -40,7 +35,7 @@ public class Rooms20To27Tests
 		Assert.Equal(2, Scene.State);
 		Scene.Use(stone);
 		bars.ShotForBars();
-		AssertShut();
+		Scene.AssertShut();
 		box.OpenBox();
 		Assert.True(rocket.gameObject.activeSelf);
 		Scene.Frame();
@@ -92,7 +87,7 @@ public class Rooms20To27Tests
 		scrap.Click();
 		scrapTap.OnUp();
 		door.OpenThisDoor();
-		AssertShut();
+		Scene.AssertShut();
 		scrap.Click();
 		door.OpenThisDoor();
 		Scene.AssertOpened(22);
@@ -117,13 +112,13 @@ public class Rooms20To27Tests
 		hummer.Click();
 		slot.TouchLever();
 		box.TouchBox();
-		AssertShut();
+		Scene.AssertShut();
 		box.TouchBox();
 		Assert.False(hummer.gameObject.activeSelf);
 		Scene.Use(lever);
 		slot.TouchLever();
 		Assert.True(slot.GetComponent<Renderer>().enabled);
-		AssertShut();
+		Scene.AssertShut();
 		slot.TouchLever();
 		Scene.AssertOpened(23);
 	}
@@ -158,7 +153,7 @@ public class Rooms20To27Tests
 		last.Rotate();
 		Scene.Run(0.6f);
 		Assert.False(last.isRight);
-		AssertShut();
+		Scene.AssertShut();
 		last.Rotate();
 		Scene.Run(0.6f);
 		Assert.True(doors.isEnd);
@@ -202,7 +197,7 @@ public class Rooms20To27Tests
 		Assert.False(earth.earthUsed);
 		Assert.Equal(1, Scene.State);
 		Scene.Run(1);
-		AssertShut();
+		Scene.AssertShut();
 		earth.ClickEarth();
 		a.ClickOil();
 		Scene.Run(0.6f);
@@ -241,7 +236,7 @@ public class Rooms20To27Tests
 		{
 			Scene.Use(item);
 			door.OpenThisDoor();
-			AssertShut();
+			Scene.AssertShut();
 			tors.AddedItems();
 		}
 		Assert.True(tors.obj.All(o => o.activeSelf));
@@ -278,7 +273,7 @@ public class Rooms20To27Tests
 		button.OnDown();
 		Scene.Run(2);
 		button.OnUp();
-		AssertShut();
+		Scene.AssertShut();
 		for (int i = 0; i < 6; i++)
 			Scene.Drag(drags[i].uiItem, new Vector2(0, i * 0.4f), new Vector2(i % 2 == 0 ? 3 : -3, i * 0.4f));
 		Scene.Run(0.5f);
@@ -309,7 +304,7 @@ public class Rooms20To27Tests
 		Assert.Equal("", code.currentValue);
 		Assert.Equal(4, Scene.State);
 		Scene.Run(1.6f);
-		AssertShut();
+		Scene.AssertShut();
 		foreach (int i in new[] { 1, 0, 2 })
 		{
 			buttons[i].PressButton();

@@ -5,8 +5,7 @@ public class Rooms60To66Tests
 {
 	static T Add<T>(string name, GameObject on = null) where T : Component, new()
 	{
-		T t = on ? on.AddComponent<T>() : Scene.Add<T>(name);
-		typeof(T).GetField("controller")?.SetValue(t, Scene.Room);
+		T t = Scene.Wire(on ? on.AddComponent<T>() : Scene.Add<T>(name));
 		if (t is tk2dUIBaseItemControl c) c.uiItem = t.gameObject.AddComponent<tk2dUIItem>();
 		return t;
 	}

@@ -6,8 +6,6 @@ public class Rooms67To71Tests
 {
 	static Vector2 V(float x, float y) { return new Vector2(x, y); }
 
-	static void Closed() { Assert.Equal(0, Scene.Manager.GetDoorState()); }
-
 	[Fact]
 	public void Room67OpensWhenTheFiveItemsGoIntoTheBag()
 	{
@@ -44,7 +42,7 @@ public class Rooms67To71Tests
 		// dropped short of the bag: the item goes back
 		Scene.Drag(items[0].uiItem, V(-2, 2), V(-1, 1));
 		Assert.Equal(new Vector3(-2, 2, 0), items[0].transform.localPosition);
-		Closed();
+		Scene.AssertShut();
 		for (int i = 0; i < 5; i++) Scene.Drag(items[i].uiItem, V(i - 2, 2), V(0, 0));
 		Scene.AssertOpened(68);
 	}
@@ -111,7 +109,7 @@ public class Rooms67To71Tests
 		// piece 0 dropped on the place of piece 1: it stays there
 		Scene.Drag(pieces[0].uiItem, p + V(-2, -2), p + V(-1, 1));
 		Assert.True(pieces[0].gameObject.activeSelf);
-		Closed();
+		Scene.AssertShut();
 		Scene.Drag(pieces[0].uiItem, p + V(-1, 1), p + V(-2, 1));
 		for (int i = 1; i < 5; i++) Scene.Drag(pieces[i].uiItem, p + V(i - 2, -2), p + V(i - 2, 1));
 		Scene.AssertOpened(70);
@@ -141,7 +139,7 @@ public class Rooms67To71Tests
 		rope.Rope();
 		Scene.Run(1);
 		Assert.True(rope.gameObject.activeSelf);
-		Closed();
+		Scene.AssertShut();
 		Scene.Drag(bush.uiItem, V(2, 0), V(-0.5f, 0));
 		Scene.Run(1);
 		Assert.True(stickItem.GetComponent<Collider>().enabled);

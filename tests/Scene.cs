@@ -54,6 +54,13 @@ static class Scene
 		return Object(name, parent).AddComponent<T>();
 	}
 
+	/// <summary>Wires the room's RoomController into the script's controller field, as its scene does.</summary>
+	public static T Wire<T>(T script) where T : Component
+	{
+		typeof(T).GetField("controller")?.SetValue(script, Room);
+		return script;
+	}
+
 	/// <summary>A script with its tk2dUIItem wired as uiItem.</summary>
 	public static T Control<T>(string name, GameObject parent = null) where T : tk2dUIBaseItemControl, new()
 	{
@@ -117,6 +124,11 @@ static class Scene
 		Assert.Equal(2, Manager.GetDoorState());
 		Assert.Equal(nextRoom, PlayerPrefs.GetInt("LastOpenedRoomID"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Room" + nextRoom.ToString("000") + "State"));
+	}
+
+	public static void AssertShut()
+	{
+		Assert.Equal(0, Manager.GetDoorState());
 	}
 
 	public static void AssertClosed()
