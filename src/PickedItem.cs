@@ -25,6 +25,7 @@ public class PickedItem : MonoBehaviour {
 			AudioSource.PlayClipAtPoint (gameManager.sndClick, Camera.main.transform.position);
 		} else if (currentState == 3) {
 			Deselect();
+			controller.tutorialAnimator.SetInteger ("State", stateOnDeselect);
 		}
 	}
 
@@ -47,7 +48,6 @@ public class PickedItem : MonoBehaviour {
 	public void Deselect(){
 		if (currentState == 3) {
 			currentState = 2;
-			controller.tutorialAnimator.SetInteger ("State", stateOnDeselect);
 		}
 	}
 

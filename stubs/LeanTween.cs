@@ -88,25 +88,27 @@ public class LeanTween : MonoBehaviour
 		return Tween(target, target.transform.localPosition, to, time, v => target.transform.localPosition = v);
 	}
 
+	/// <summary>Tweens the local x alone.</summary>
 	public static LTDescr moveLocalX(GameObject target, float to, float time)
 	{
-		Vector3 from = target.transform.localPosition;
-		return moveLocal(target, new Vector3(to, from.y, from.z), time);
+		float from = target.transform.localPosition.x;
+		return Add(target, time, ratio => target.transform.localPosition.x = from + (to - from) * ratio);
 	}
 
+	/// <summary>Tweens the local y alone.</summary>
 	public static LTDescr moveLocalY(GameObject target, float to, float time)
 	{
-		Vector3 from = target.transform.localPosition;
-		return moveLocal(target, new Vector3(from.x, to, from.z), time);
+		float from = target.transform.localPosition.y;
+		return Add(target, time, ratio => target.transform.localPosition.y = from + (to - from) * ratio);
 	}
 
-	/// <summary>Turns the local z angle the short way round to the given angle.</summary>
+	/// <summary>Turns the z angle in the world the short way round to the given angle.</summary>
 	public static LTDescr rotateZ(GameObject target, float to, float time)
 	{
-		Vector3 from = target.transform.localEulerAngles;
+		Vector3 from = target.transform.eulerAngles;
 		while (to - from.z > 180) to -= 360;
 		while (from.z - to > 180) to += 360;
-		return Tween(target, from, new Vector3(from.x, from.y, to), time, v => target.transform.localEulerAngles = v);
+		return Tween(target, from, new Vector3(from.x, from.y, to), time, v => target.transform.eulerAngles = v);
 	}
 
 	public static LTDescr scale(GameObject target, Vector3 to, float time)

@@ -195,10 +195,29 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>A child turns (z) and scales with its parent about the parent's position, in x and y.</summary>
 		public Vector3 position
 		{
-			get { return parent == null ? localPosition : parent.position + localPosition; }
-			set { localPosition = parent == null ? value : value - parent.position; }
+			get { return parent == null ? localPosition : parent.ToWorld(localPosition); }
+			set { localPosition = parent == null ? value : parent.ToLocal(value); }
+		}
+
+		Vector3 ToWorld(Vector3 local)
+		{
+			Vector3 p = localPosition + Turn(new Vector3(local.x * localScale.x, local.y * localScale.y, local.z), localAngles.z);
+			return parent == null ? p : parent.ToWorld(p);
+		}
+
+		Vector3 ToLocal(Vector3 world)
+		{
+			Vector3 p = Turn((parent == null ? world : parent.ToLocal(world)) - localPosition, -localAngles.z);
+			return new Vector3(p.x / localScale.x, p.y / localScale.y, p.z);
+		}
+
+		static Vector3 Turn(Vector3 v, float degrees)
+		{
+			double a = degrees * Math.PI / 180, cos = Math.Cos(a), sin = Math.Sin(a);
+			return new Vector3((float)(v.x * cos - v.y * sin), (float)(v.x * sin + v.y * cos), v.z);
 		}
 
 		public Vector3 localEulerAngles

@@ -33,8 +33,10 @@ public class RoomCoreTests
 		knife.Click();
 		Assert.Same(knife, inventory.GetActiveItem());
 		Assert.Equal(2, stone.currentState);
+		knife.stateOnDeselect = 2;
 		knife.Click();
 		Assert.Null(inventory.GetActiveItem());
+		Assert.Equal(2, Scene.State);  // the tap that deselects shows the item's hint
 		rope.Cut();
 		Scene.AssertClosed();
 		knife.Click();

@@ -207,7 +207,21 @@ public class Rooms20To27Tests
 		Scene.Run(0.6f);
 		Assert.Equal(5, Scene.State);
 		moon.ClickMoon();
-		Scene.Run(4);
+		Transform sky = moon.sky.transform;
+		float top = 0;
+		int rising = 0, sideways = 0;
+		for (int i = 0; i < 160; i++)
+		{
+			Vector3 before = sky.localPosition;
+			Scene.Frame();
+			if (sky.localPosition.y <= before.y) continue;
+			rising++;
+			if (sky.localPosition.x != before.x) sideways++;
+			top = sky.localPosition.y;
+		}
+		Assert.Equal(6, top, 3);
+		Assert.Equal(rising, sideways);  // the sky shakes sideways all the while it rises
+		Scene.Run(2);
 		Scene.AssertOpened(25);
 	}
 

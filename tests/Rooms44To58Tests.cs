@@ -45,6 +45,7 @@ public class Rooms44To58Tests
 			Scene.Run(0.6f);
 		}
 		Assert.True(slide.enabled);
+		Assert.Equal(4, Scene.State);
 		Scene.Drag(slide.uiItem, new Vector2(-1.1f, 0), new Vector2(-2f, 0));
 		Scene.Run(1);
 		Assert.False(tree.gameObject.activeSelf);

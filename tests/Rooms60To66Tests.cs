@@ -104,7 +104,8 @@ public class Rooms60To66Tests
 		sw.isActive = true;
 		lamp.switcher = cabel.switcher = sw;
 		cabel.wire1 = lamp.wire1 = Obj("Wire", active: false);
-		cabel.dot = Obj("Dot");
+		cabel.dot = Scene.Object("Dot", cabel.wire1);
+		cabel.dot.transform.localPosition = new Vector3(0, -1);  // the wire's tip: it hangs down one unit
 		Scene.Frame();
 		Scene.Drag(box.uiItem, V(-2.4f, 0), V(-2.8f, 0));
 		Scene.Run(1);
@@ -120,9 +121,11 @@ public class Rooms60To66Tests
 		Scene.Frame();
 		Scene.Use(cable);
 		cabel.OnDown();
+		Input.mousePosition = Scene.Screen(V(1, 1.5f));
+		Scene.Frame();
+		Assert.Equal(new Vector3(1, 1.5f), cabel.dot.transform.position);  // the wire's end follows the mouse
+		Assert.Equal(5, sprite.spriteId);
 		Input.mousePosition = Scene.Screen(V(2, 0));
-		// the wire's end follows the mouse (the stand-in does not turn or stretch children with their parent)
-		cabel.dot.transform.position = new Vector3(2, 0);
 		Scene.Frame();
 		Assert.Equal(6, sprite.spriteId);
 		sw.Switch();

@@ -137,6 +137,7 @@ public class Rooms83To92Tests
 		button.RoateItems();  // ignored while the disk turns
 		Assert.True(symbols.activeSelf);
 		Scene.Run(1);
+		Assert.All(check.diskController[0].icons, icon => Assert.Equal(0, icon.transform.eulerAngles.z, 3));  // they stand upright
 		button.RoateItems();
 		Assert.False(symbols.activeSelf);
 		Scene.AssertOpened(87);
