@@ -14,19 +14,19 @@ public class Door013Valve : MonoBehaviour {
 		value += 1;
 		switch (value) {
 		case 1:
-			LeanTween.rotateZ (gameObject, gameObject.transform.localRotation.z - 60, 0.3f);
+			LeanTween.rotateZ (gameObject, -60, 0.3f);
 			break;
 		case 2:
-			LeanTween.rotateZ (gameObject, gameObject.transform.localRotation.z - 120, 0.3f);
+			LeanTween.rotateZ (gameObject, -120, 0.3f);
 			break;
 		case 3:
-			LeanTween.rotateZ (gameObject, gameObject.transform.localRotation.z - 180, 0.3f);
+			LeanTween.rotateZ (gameObject, -180, 0.3f);
 			break;
 		case 4:
-			LeanTween.rotateZ (gameObject, gameObject.transform.localRotation.z - 240, 0.3f);
+			LeanTween.rotateZ (gameObject, -240, 0.3f);
 			break;
 		case 5:
-			LeanTween.rotateZ (gameObject, gameObject.transform.localRotation.z - 300, 0.3f);
+			LeanTween.rotateZ (gameObject, -300, 0.3f);
 			break;
 		case 6:
 			LeanTween.rotateZ (gameObject, 0, 0.3f);

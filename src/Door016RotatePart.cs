@@ -25,7 +25,7 @@ public class Door016RotatePart : MonoBehaviour {
 			AudioSource.PlayClipAtPoint (gameManager.sndClick2, Camera.main.transform.position);
 			isUsed = true;
 			LeanTween.rotateZ(this.gameObject,posZ-90f,0.5f).setOnComplete(()=>{
-				posZ = Mathf.FloorToInt(transform.localEulerAngles.z);
+				posZ = Mathf.RoundToInt(transform.localEulerAngles.z);
 				if(isWorking)
 				{
 					CheckPosition();

@@ -27,6 +27,7 @@ public class Door019Rocks : MonoBehaviour {
 			else if(dynamite.activeSelf)
 			{
 				controller.tutorialAnimator.SetInteger("State",0);
+				GetComponent<Collider>().enabled = false;
 				AudioSource.PlayClipAtPoint (gameManager.sndMatches, Camera.main.transform.position);
 				Invoke("OpenThisDoor",1f);
 			}

@@ -23,7 +23,7 @@ public class Door023RotatePart : MonoBehaviour {
 			AudioSource.PlayClipAtPoint(gameManager.sndClick2, Camera.main.transform.position);
 			isUsed = true;
 			LeanTween.rotateZ (gameObject, posZ - 90f, 0.5f).setOnComplete (() => {
-				posZ = Mathf.FloorToInt(transform.localEulerAngles.z);
+				posZ = Mathf.RoundToInt(transform.localEulerAngles.z);
 				if(isWorking)
 					CheckPosition ();
 				isUsed = false;

@@ -29,8 +29,9 @@ public class Door030MoveHandler : MonoBehaviour
 	public void OnRelease()
 	{
 		isUsed=false;
-		if(rightDoor.transform.localPosition.x>2)
+		if(enabled && rightDoor.transform.localPosition.x>2)
 		{
+			enabled=false;
 			controller.tutorialAnimator.SetInteger("State",0);			
 			LeanTween.moveLocalX(rightDoor,2.7f,0.5f).setOnComplete(()=>
 			{																				
@@ -64,13 +65,13 @@ public class Door030MoveHandler : MonoBehaviour
 			mousePosition= Camera.main.ScreenToWorldPoint(mousePosition);
 			angle = Vector2.Angle(Vector2.right,(Vector2)(mousePosition-transform.position));
 			transform.eulerAngles= new Vector3(0,0,transform.position.y<mousePosition.y?angle+90:-angle+90);
-			if(prePos<transform.localEulerAngles.z)
+			if(Mathf.DeltaAngle(prePos,transform.localEulerAngles.z)>0)
 			{
 				leftDoor.transform.localPosition=new Vector3(leftDoor.transform.localPosition.x-2*Time.deltaTime,leftDoor.transform.localPosition.y,0);
 				rightDoor.transform.localPosition=new Vector3(rightDoor.transform.localPosition.x+1*Time.deltaTime,rightDoor.transform.localPosition.y,11);
 			}
 			else
-				if(prePos>transform.localEulerAngles.z)
+				if(Mathf.DeltaAngle(prePos,transform.localEulerAngles.z)<0)
 			{
 				leftDoor.transform.localPosition=new Vector3(leftDoor.transform.localPosition.x+2*Time.deltaTime,leftDoor.transform.localPosition.y,0);
 				rightDoor.transform.localPosition=new Vector3(rightDoor.transform.localPosition.x-1*Time.deltaTime,rightDoor.transform.localPosition.y,11);

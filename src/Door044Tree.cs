@@ -13,7 +13,7 @@ public class Door044Tree : MonoBehaviour {
 
 	public void HitTree()
 	{
-		if(gameManager.GetDoorState() == 0)
+		if(enabled && gameManager.GetDoorState() == 0)
 		{
 			PickedItem item = gameManager.GetInventoryController().GetActiveItem();
 
@@ -33,13 +33,13 @@ public class Door044Tree : MonoBehaviour {
 				}
 				else
 				{
-					GetComponent<Collider>().enabled = true;
 					controller.tutorialAnimator.SetInteger("State", 0);
 					LeanTween.rotateZ(gameObject, 60, 0.5f).setOnComplete(()=>{
 						AudioSource.PlayClipAtPoint(gameManager.sndTouch, Camera.main.transform.position);
 						controller.tutorialAnimator.SetInteger("State", 4);
 						item.stateOnSelect = 5;
 						item.Deselect();
+						GetComponent<Collider>().enabled = true;
 						gameObject.GetComponent<Door044SlideTree>().enabled = true;
 						enabled = false;
 					});

@@ -33,7 +33,7 @@ public class Door045Stone : MonoBehaviour {
 
 		GetComponent<Collider>().enabled = false;
 
-		LeanTween.moveLocalY(gameObject, transforms.y, Vector2.Distance(transforms, gameObject.transform.position)/5).setOnComplete(()=>{
+		LeanTween.moveLocalY(gameObject, transforms.y, Vector2.Distance(transforms, gameObject.transform.localPosition)/5).setOnComplete(()=>{
 			AudioSource.PlayClipAtPoint(gameManager.sndTick, Camera.main.transform.position);
 			GetComponent<Collider>().enabled = true;
 		});

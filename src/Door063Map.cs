@@ -33,7 +33,7 @@ public class Door063Map : MonoBehaviour
         AudioSource.PlayClipAtPoint(gameManager.sndPushToInventory, Camera.main.transform.position);
         LeanTween.scale(gameObject, Vector3.zero, 0.5f).setOnComplete(() =>
         {
-            gameObject.SetActive(true);
+            gameObject.SetActive(false);
             OpenThisDoor();
         });
         mapItem.SetActive(false);

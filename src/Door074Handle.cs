@@ -74,11 +74,11 @@ public class Door074Handle : MonoBehaviour {
 
 			if (ball.GetComponent<Renderer>().enabled)
 			{
-				if(prePos < transform.localEulerAngles.z)
+				if(Mathf.DeltaAngle(prePos, transform.localEulerAngles.z) > 0)
 				{
 					chain.transform.localPosition = new Vector2(chain.transform.localPosition.x, chain.transform.localPosition.y - (1*Time.deltaTime) );
 				}
-				else if (prePos > transform.localEulerAngles.z)
+				else if (Mathf.DeltaAngle(prePos, transform.localEulerAngles.z) < 0)
 				{
 					chain.transform.localPosition = new Vector2(chain.transform.localPosition.x, chain.transform.localPosition.y + (1*Time.deltaTime) );
 				}
@@ -91,7 +91,7 @@ public class Door074Handle : MonoBehaviour {
 				{
 					chain.transform.localPosition = new Vector2(chain.transform.localPosition.x, 0.95f );
 				}
-				else if (chain.transform.localPosition.y <= 0.95f && !isUsedbottom)
+				if (chain.transform.localPosition.y <= 0.95f && !isUsedbottom)
 				{
 					isUsedbottom=true;
 					controller.tutorialAnimator.SetInteger("State",11);

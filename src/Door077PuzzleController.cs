@@ -78,6 +78,7 @@ public class Door077PuzzleController : MonoBehaviour {
             controller.tutorialAnimator.enabled = false;
 
             touch.SetActive(true);
+            LeanTween.cancel(touch);
             touch.transform.localPosition = items[0].transform.localPosition;
             LeanTween.moveLocal(touch, puzzles[0].transform.localPosition, 1f).setLoopClamp();
         }

@@ -21,6 +21,7 @@ public class Door089Reset : MonoBehaviour
         {
             wheel.transform.eulerAngles = new Vector3(0f, 0f, 45f);
         }
+        wheelController.CheckWheels();
         Click();
     }
 

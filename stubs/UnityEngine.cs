@@ -340,6 +340,9 @@ namespace UnityEngine
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+		public static int RoundToInt(float f) { return (int)Math.Round(f); }
+		/// <summary>The shortest turn from current to target, in (-180, 180].</summary>
+		public static float DeltaAngle(float current, float target) { float d = Transform.Wrap(target - current); return d > 180 ? d - 360 : d; }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 	}
 

@@ -264,6 +264,7 @@ public class Rooms08To19Tests
 			part.rightPos2 = 270;
 		}
 		Door016RotatePart last = room.parts[5];
+		room.parts[0].transform.localEulerAngles = new Vector3(0, 0, 359.9999f); // 0, as the engine reads a turned part back
 		Scene.Frame();
 		field.Show();
 		Scene.Run(0.6f);

@@ -145,7 +145,8 @@ public class Rooms20To27Tests
 			return part;
 		}).ToArray();
 		Door023RotatePart last = field.parts[7];
-		last.transform.localEulerAngles = new Vector3(0, 0, 180);
+		last.transform.localEulerAngles = new Vector3(0, 0, 359.9999f); // 0, as the engine reads a turned part back
+		last.rightPos1 = last.rightPos2 = 180;
 		Scene.Frame();
 		field.Show();
 		Scene.Run(0.6f);

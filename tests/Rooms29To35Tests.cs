@@ -89,6 +89,9 @@ public class Rooms29To35Tests
 		move.OnDown();
 		Turn(3);
 		Scene.AssertOpened(31);
+		Scene.Manager.GoToNextRoom();
+		Scene.Run(1);
+		Scene.AssertShut();
 	}
 
 	// circles the mouse anticlockwise round the handler, which turns it the opening way

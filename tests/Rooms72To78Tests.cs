@@ -271,4 +271,27 @@ public class Rooms72To78Tests
 		Assert.Same(field.pipe[9], cells[6].pipe);
 		Scene.AssertOpened(79);
 	}
+
+	[Fact]
+	public void Room78PipesTurnedIntoALoopThatMissesTheOutletLeaveTheDoorShut()
+	{
+		Scene.Start(78);
+		var field = Scene.Add<FieldController>("Field");
+		// N, E, S, W: the inlets 0 and 3, the outlet 14; turning cell 5 rings cells 0, 1, 5 and 4
+		var shapes = new System.Collections.Generic.Dictionary<int, int[]> {
+			[0] = new[] { 1, 1, 1, 0 }, [1] = new[] { 0, 0, 1, 1 }, [3] = new[] { 1, 0, 0, 0 },
+			[4] = new[] { 1, 1, 0, 0 }, [5] = new[] { 0, 0, 1, 1 }, [14] = new[] { 0, 0, 1, 0 } };
+		field.cells = Enumerable.Range(0, 16).Select(i =>
+		{
+			var c = Scene.Add<Cell>("Cell" + i, field.gameObject);
+			c.pipe = c.gameObject.AddComponent<Pipe>();
+			c.pipe.connections = shapes.TryGetValue(i, out int[] s) ? s : new int[4];
+			c.controller = field;
+			return c;
+		}).ToArray();
+		Scene.Frame();
+		field.cells[5].RotatePipe();
+		Scene.Run(1);
+		Scene.AssertShut();
+	}
 }
