@@ -17,7 +17,7 @@ public class Door026Box : MonoBehaviour
 	public void OnRelease()
 	{
 		this.GetComponent<Collider>().enabled = false;
-		LeanTween.moveLocalY(this.gameObject, this.transforms.y, Vector2.Distance(this.transforms, (Vector2)this.gameObject.transform.localPosition) / 5f).setOnComplete(delegate
+		LeanTween.moveLocalY(this.gameObject, this.transforms.y, Vector2.Distance(this.transforms, this.gameObject.transform.localPosition) / 5f).setOnComplete(delegate
 		{
 			AudioSource.PlayClipAtPoint(this.gameManager.sndTick, Camera.main.transform.position);
 			this.GetComponent<Collider>().enabled = true;

@@ -13,13 +13,13 @@ public class Door028KeyboardButton : tk2dUIBaseItemControl
 	private void OnEnable()
 	{
 		if (this.uiItem) {
-			this.uiItem.OnClick += new System.Action(this.Clicked);
+			this.uiItem.OnClick += this.Clicked;
 		}
 	}
 	private void OnDisable()
 	{
 		if (this.uiItem) {
-			this.uiItem.OnClick -= new System.Action(this.Clicked);
+			this.uiItem.OnClick -= this.Clicked;
 		}
 	}
 	public void Clicked()

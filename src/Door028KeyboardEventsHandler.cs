@@ -15,13 +15,13 @@ public class Door028KeyboardEventsHandler : MonoBehaviour
 	private void OnEnable()
 	{
 		if (this.keyboardController) {
-			this.keyboardController.OnValidValueEntered += new System.Action(this.ValidValueEntered);
+			this.keyboardController.OnValidValueEntered += this.ValidValueEntered;
 		}
 	}
 	private void OnDisable()
 	{
 		if (this.keyboardController) {
-			this.keyboardController.OnValidValueEntered -= new System.Action(this.ValidValueEntered);
+			this.keyboardController.OnValidValueEntered -= this.ValidValueEntered;
 		}
 	}
 	public void ValidValueEntered()

@@ -16,19 +16,19 @@ public class Door030Box : tk2dUIBaseItemControl
 	private void OnEnable()
 	{
 		if (this.uiItem) {
-			this.uiItem.OnDown += new System.Action(this.ButtonDown);
-			this.uiItem.OnRelease += new System.Action(this.ButtonRelease);
+			this.uiItem.OnDown += this.ButtonDown;
+			this.uiItem.OnRelease += this.ButtonRelease;
 		}
 	}
 	private void OnDisable()
 	{
 		if (this.uiItem) {
-			this.uiItem.OnDown -= new System.Action(this.ButtonDown);
-			this.uiItem.OnRelease -= new System.Action(this.ButtonRelease);
+			this.uiItem.OnDown -= this.ButtonDown;
+			this.uiItem.OnRelease -= this.ButtonRelease;
 		}
 		if (this.isBtnActive) {
 			if (tk2dUIManager.Instance__NoCreate != null) {
-				tk2dUIManager.Instance.OnInputUpdate -= new System.Action(this.UpdateBtnPosition);
+				tk2dUIManager.Instance.OnInputUpdate -= this.UpdateBtnPosition;
 			}
 			this.isBtnActive = false;
 		}
@@ -65,7 +65,7 @@ public class Door030Box : tk2dUIBaseItemControl
 	public void ButtonDown()
 	{
 		if (!this.isBtnActive) {
-			tk2dUIManager.Instance.OnInputUpdate += new System.Action(this.UpdateBtnPosition);
+			tk2dUIManager.Instance.OnInputUpdate += this.UpdateBtnPosition;
 		}
 		this.isBtnActive = true;
 		this.offset = Vector3.zero;
@@ -75,7 +75,7 @@ public class Door030Box : tk2dUIBaseItemControl
 	public void ButtonRelease()
 	{
 		if (this.isBtnActive) {
-			tk2dUIManager.Instance.OnInputUpdate -= new System.Action(this.UpdateBtnPosition);
+			tk2dUIManager.Instance.OnInputUpdate -= this.UpdateBtnPosition;
 		}
 		this.isBtnActive = false;
 	}

@@ -63,7 +63,7 @@ public class Door030MoveHandler : MonoBehaviour
 			
 			mousePosition=Input.mousePosition;
 			mousePosition= Camera.main.ScreenToWorldPoint(mousePosition);
-			angle = Vector2.Angle(Vector2.right,(Vector2)(mousePosition-transform.position));
+			angle = Vector2.Angle(Vector2.right,mousePosition-transform.position);
 			transform.eulerAngles= new Vector3(0,0,transform.position.y<mousePosition.y?angle+90:-angle+90);
 			if(Mathf.DeltaAngle(prePos,transform.localEulerAngles.z)>0)
 			{

@@ -72,7 +72,7 @@ public class Door033SlideHay : tk2dUIBaseItemControl
 	{
 		Vector2 touchPos = uiItem.Touch.position;
 		Camera UICam = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
-		Vector3 pos = (Vector3)UICam.ScreenToWorldPoint(new Vector3(touchPos.x,touchPos.y,transform.position.z-UICam.transform.position.z)); 
+		Vector3 pos = UICam.ScreenToWorldPoint(new Vector3(touchPos.x,touchPos.y,transform.position.z-UICam.transform.position.z)); 
 		pos.z=transform.position.z;
 		pos+=offset;
 		return pos;

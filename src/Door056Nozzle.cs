@@ -18,7 +18,7 @@ public class Door056Nozzle : tk2dUIBaseItemControl
 
 	private void OnEnable()
 	{
-		if ((bool)uiItem) {
+		if (uiItem) {
 			uiItem.OnDown += ButtonDown;
 			uiItem.OnRelease += ButtonRelease;
 		}
@@ -26,7 +26,7 @@ public class Door056Nozzle : tk2dUIBaseItemControl
 
 	private void OnDisable()
 	{
-		if ((bool)uiItem) {
+		if (uiItem) {
 			uiItem.OnDown -= ButtonDown;
 			uiItem.OnRelease -= ButtonRelease;
 		}

@@ -12,14 +12,14 @@ public class Door059KeyboardButton : tk2dUIBaseItemControl
 
 	private void OnEnable()
 	{
-		if ((bool)uiItem) {
+		if (uiItem) {
 			uiItem.OnClick += Clicked;
 		}
 	}
 
 	private void OnDisable()
 	{
-		if ((bool)uiItem) {
+		if (uiItem) {
 			uiItem.OnClick -= Clicked;
 		}
 	}

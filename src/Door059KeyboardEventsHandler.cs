@@ -11,7 +11,7 @@ public class Door059KeyboardEventsHandler : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if ((bool)keyboardController) {
+		if (keyboardController) {
 			keyboardController.OnValidValueEntered += ValidValueEntered;
 
 		}
@@ -19,7 +19,7 @@ public class Door059KeyboardEventsHandler : MonoBehaviour
 
 	private void OnDisable()
 	{
-		if ((bool)keyboardController) {
+		if (keyboardController) {
 			keyboardController.OnValidValueEntered -= ValidValueEntered;
 		}
 	}

@@ -22,7 +22,7 @@ public class Door060Gas : tk2dUIBaseItemControl
 
 	private void OnEnable()
 	{
-		if ((bool)uiItem) {
+		if (uiItem) {
 			uiItem.OnDown += ButtonDown;
 			uiItem.OnRelease += ButtonRelease;
 		}
@@ -30,7 +30,7 @@ public class Door060Gas : tk2dUIBaseItemControl
 
 	private void OnDisable()
 	{
-		if ((bool)uiItem) {
+		if (uiItem) {
 			uiItem.OnDown -= ButtonDown;
 			uiItem.OnRelease -= ButtonRelease;
 		}

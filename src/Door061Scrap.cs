@@ -91,7 +91,7 @@ public class Door061Scrap : tk2dUIBaseItemControl
 
     Vector3 CalculateNewPos()
     {
-        Vector3 cursorPos = (Vector3)uiItem.Touch.position;
+        Vector3 cursorPos = uiItem.Touch.position;
 
         Camera cam = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
         Vector3 worldPos = cam.ScreenToWorldPoint(new Vector3(cursorPos.z, cursorPos.x, cursorPos.y))/2f;
