@@ -15,14 +15,12 @@ public class Door086RotateDisk : MonoBehaviour
     {
         AudioSource.PlayClipAtPoint(gameManager.sndPushToInventory, Camera.main.transform.position);
 
-        GameObject[] buffer = new GameObject[(4)] {
-            icons[(3)],
-            icons[(0)],
-            icons[(1)],
-            icons[(2)]
+        icons = new GameObject[4] {
+            icons[3],
+            icons[0],
+            icons[1],
+            icons[2]
         };
-
-        icons = buffer;
         GetComponent<Collider>().enabled = false;
         LeanTween.rotateZ(gameObject, transform.eulerAngles.z + 90f, .5f).setOnComplete(() => GetComponent<Collider>().enabled = true);
         foreach (GameObject icon in icons)

@@ -54,7 +54,7 @@ public class Door089controller : MonoBehaviour
             currentValue = string.Empty;
             controller.tutorialAnimator.SetInteger("State", 4);
         }
-        else if (!validValue.Substring((0), (currentValue.Length)).Equals(currentValue))
+        else if (!validValue.Substring(0, currentValue.Length).Equals(currentValue))
         {
             currentValue = string.Empty;
             controller.tutorialAnimator.SetInteger("State", 4);

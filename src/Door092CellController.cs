@@ -27,7 +27,7 @@ public class Door092CellController : MonoBehaviour {
             }
         }
         y = id / FIELD_SIZE;
-        x = id - (y) * FIELD_SIZE;
+        x = id - y * FIELD_SIZE;
         return cells[int.Parse(targetItem.name.Substring(7)) - 1];
     }
 

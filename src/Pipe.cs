@@ -13,8 +13,7 @@ public class Pipe : MonoBehaviour {
     }
 
     public void Rotate() {
-        int[] temp = { connections[3], connections[0], connections[1], connections[2] };
-        connections = temp;
+        connections = new int[] { connections[3], connections[0], connections[1], connections[2] };
 
         GetComponent<Collider>().enabled = false;
         LeanTween.rotateZ(gameObject, transform.localEulerAngles.z - 90, 0.5f).setOnComplete(() => {
