@@ -20,7 +20,7 @@ public class Door025OpenThisDoor : UnityEngine.MonoBehaviour
 				}
 				UnityEngine.PlayerPrefs.SetInt("Room026State", 1);
 				UnityEngine.PlayerPrefs.Save();
-				base.enabled = false;
+				this.enabled = false;
 			}
 		}
 	}

@@ -56,8 +56,8 @@ public class Door025Tors : MonoBehaviour
 	{
 		this.Tutorial();
 		if (this.obj[0].activeSelf && this.obj[1].activeSelf && this.obj[2].activeSelf && this.obj[3].activeSelf && this.obj[4].activeSelf) {
-			base.gameObject.GetComponent<PickedItem>().enabled = true;
-			base.enabled = false;
+			this.gameObject.GetComponent<PickedItem>().enabled = true;
+			this.enabled = false;
 		}
 	}
 	private void Tutorial()

@@ -41,7 +41,7 @@ public class Door026DoorButton : MonoBehaviour
 				}
 				UnityEngine.PlayerPrefs.SetInt("Room027State", 1);
 				UnityEngine.PlayerPrefs.Save();
-				base.enabled = false;
+				this.enabled = false;
 			}
 		}
 	}

@@ -26,9 +26,9 @@ public class Door027BtnController : UnityEngine.MonoBehaviour
 			this.currentValue = string.Empty;
 			this.controller.tutorialAnimator.SetInteger("State", 2);
 		} else if (this.validValue.Equals(this.currentValue)) {
-			base.gameObject.SetActive(false);
+			this.gameObject.SetActive(false);
 			this.controller.tutorialAnimator.SetInteger("State", 0);
-			base.Invoke("OpenThisDoor", 1f);
+			this.Invoke("OpenThisDoor", 1f);
 			return;
 		}
 		this.controller.tutorialAnimator.SetInteger("State", int.Parse(this.validValue.Substring(this.currentValue.Length, 1)));

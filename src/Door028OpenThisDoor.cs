@@ -18,7 +18,7 @@ public class Door028OpenThisDoor : UnityEngine.MonoBehaviour
 				}
 				UnityEngine.PlayerPrefs.SetInt("Room029State", 1);
 				UnityEngine.PlayerPrefs.Save();
-				base.enabled = false;
+				this.enabled = false;
 			}
 		}
 	}

@@ -57,7 +57,7 @@ public class Door029Wall : MonoBehaviour
 		}
 		UnityEngine.PlayerPrefs.SetInt("Room030State", 1);
 		UnityEngine.PlayerPrefs.Save();
-		base.enabled = false;
+		this.enabled = false;
 	}
 	
 	private void Update()

@@ -36,9 +36,9 @@ public class Door030Box : tk2dUIBaseItemControl
 	private void UpdateBtnPosition()
 	{
 		Vector3 vector = this.CalculateNewPos();
-		vector.y = base.transform.position.y;
-		vector.z = base.transform.position.z;
-		base.transform.position = vector;
+		vector.y = this.transform.position.y;
+		vector.z = this.transform.position.z;
+		this.transform.position = vector;
 		if (this.uiItem.transform.localPosition.x > 1.6f) {
 			this.uiItem.transform.localPosition = new Vector3(1.6f, -2.4f, -3f);
 		}
@@ -56,9 +56,9 @@ public class Door030Box : tk2dUIBaseItemControl
 	private Vector3 CalculateNewPos()
 	{
 		Vector2 position = this.uiItem.Touch.position;
-		Camera uICameraForControl = tk2dUIManager.Instance.GetUICameraForControl(base.gameObject);
-		Vector3 vector = uICameraForControl.ScreenToWorldPoint(new Vector3(position.x, position.y, base.transform.position.z - uICameraForControl.transform.position.z));
-		vector.z = base.transform.position.z;
+		Camera uICameraForControl = tk2dUIManager.Instance.GetUICameraForControl(this.gameObject);
+		Vector3 vector = uICameraForControl.ScreenToWorldPoint(new Vector3(position.x, position.y, this.transform.position.z - uICameraForControl.transform.position.z));
+		vector.z = this.transform.position.z;
 		vector += this.offset;
 		return vector;
 	}
@@ -70,7 +70,7 @@ public class Door030Box : tk2dUIBaseItemControl
 		this.isBtnActive = true;
 		this.offset = Vector3.zero;
 		Vector3 vector = this.CalculateNewPos();
-		this.offset = base.transform.position - vector;
+		this.offset = this.transform.position - vector;
 	}
 	public void ButtonRelease()
 	{

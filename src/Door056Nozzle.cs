@@ -41,25 +41,25 @@ public class Door056Nozzle : tk2dUIBaseItemControl
 	private void UpdateBtnPosition()
 	{
 		Vector3 vector = CalculateNewPos();
-		vector.z = base.transform.position.z;
-		base.transform.position = vector;
+		vector.z = transform.position.z;
+		transform.position = vector;
 
-		if (base.transform.localPosition.x > 1.8f) {
-			base.transform.localPosition = new Vector3 (1.8f, base.transform.localPosition.y, base.transform.localPosition.z);
-		} else if (base.transform.localPosition.x < -1.2f) {
-			base.transform.localPosition = new Vector3 (-1.2f, base.transform.localPosition.y, base.transform.localPosition.z);
+		if (transform.localPosition.x > 1.8f) {
+			transform.localPosition = new Vector3 (1.8f, transform.localPosition.y, transform.localPosition.z);
+		} else if (transform.localPosition.x < -1.2f) {
+			transform.localPosition = new Vector3 (-1.2f, transform.localPosition.y, transform.localPosition.z);
 		}
 
-		if (base.transform.localPosition.y > 2.5f) {
-			base.transform.localPosition = new Vector3 (base.transform.localPosition.x, 2.5f, base.transform.localPosition.z);
-		} else if (base.transform.localPosition.y < -2f) {
-			base.transform.localPosition = new Vector3 (base.transform.localPosition.x, -2f, base.transform.localPosition.z);
+		if (transform.localPosition.y > 2.5f) {
+			transform.localPosition = new Vector3 (transform.localPosition.x, 2.5f, transform.localPosition.z);
+		} else if (transform.localPosition.y < -2f) {
+			transform.localPosition = new Vector3 (transform.localPosition.x, -2f, transform.localPosition.z);
 		}
 		if (Vector2.Distance (cork.transform.localPosition, gameObject.transform.localPosition) < 0.3f) {
 			ButtonRelease ();
 			controller.tutorialAnimator.SetInteger ("State", 0);
 			AudioSource.PlayClipAtPoint (gameManager.sndSnake, Camera.main.transform.position);
-			base.transform.localPosition = new Vector3 (1.55f,0.7f, -2);
+			transform.localPosition = new Vector3 (1.55f,0.7f, -2);
 
 			Invoke ("Delay", 2f);
 			GetComponent<Collider> ().enabled = false;
@@ -82,9 +82,9 @@ public class Door056Nozzle : tk2dUIBaseItemControl
 	private Vector3 CalculateNewPos()
 	{
 		Vector2 vector = uiItem.Touch.position;
-		Camera uICameraForControl = tk2dUIManager.Instance.GetUICameraForControl(base.gameObject);
-		Vector3 vector2 = uICameraForControl.ScreenToWorldPoint(new Vector3(vector.x, vector.y, base.transform.position.z - uICameraForControl.transform.position.z));
-		vector2.z = base.transform.position.z;
+		Camera uICameraForControl = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
+		Vector3 vector2 = uICameraForControl.ScreenToWorldPoint(new Vector3(vector.x, vector.y, transform.position.z - uICameraForControl.transform.position.z));
+		vector2.z = transform.position.z;
 		vector2 += offset;
 		return vector2;
 	}
@@ -98,7 +98,7 @@ public class Door056Nozzle : tk2dUIBaseItemControl
 		isBtnActive = true;
 		offset = Vector3.zero;
 		Vector3 vector = CalculateNewPos();
-		offset = base.transform.position - vector;
+		offset = transform.position - vector;
 	}
 
 

@@ -45,19 +45,19 @@ public class Door060Gas : tk2dUIBaseItemControl
 	private void UpdateBtnPosition()
 	{
 		Vector3 vector = CalculateNewPos();
-		vector.z = base.transform.position.z;
-		base.transform.position = vector;
+		vector.z = transform.position.z;
+		transform.position = vector;
 
-		if (base.transform.localPosition.x > 1.5f) {
-			base.transform.localPosition = new Vector3 (1.5f, base.transform.localPosition.y, base.transform.localPosition.z);
-		} else if (base.transform.localPosition.x < -2.3f) {
-			base.transform.localPosition = new Vector3 (-2.3f, base.transform.localPosition.y, base.transform.localPosition.z);
+		if (transform.localPosition.x > 1.5f) {
+			transform.localPosition = new Vector3 (1.5f, transform.localPosition.y, transform.localPosition.z);
+		} else if (transform.localPosition.x < -2.3f) {
+			transform.localPosition = new Vector3 (-2.3f, transform.localPosition.y, transform.localPosition.z);
 		}
 
-		if (base.transform.localPosition.y > 2.8f) {
-			base.transform.localPosition = new Vector3 (base.transform.localPosition.x, 2.8f, base.transform.localPosition.z);
-		} else if (base.transform.localPosition.y < -1.8f) {
-			base.transform.localPosition = new Vector3 (base.transform.localPosition.x, -1.8f, base.transform.localPosition.z);
+		if (transform.localPosition.y > 2.8f) {
+			transform.localPosition = new Vector3 (transform.localPosition.x, 2.8f, transform.localPosition.z);
+		} else if (transform.localPosition.y < -1.8f) {
+			transform.localPosition = new Vector3 (transform.localPosition.x, -1.8f, transform.localPosition.z);
 		}
 
 
@@ -101,9 +101,9 @@ public class Door060Gas : tk2dUIBaseItemControl
 	private Vector3 CalculateNewPos()
 	{
 		Vector2 vector = uiItem.Touch.position;
-		Camera uICameraForControl = tk2dUIManager.Instance.GetUICameraForControl(base.gameObject);
-		Vector3 vector2 = uICameraForControl.ScreenToWorldPoint(new Vector3(vector.x, vector.y, base.transform.position.z - uICameraForControl.transform.position.z));
-		vector2.z = base.transform.position.z;
+		Camera uICameraForControl = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
+		Vector3 vector2 = uICameraForControl.ScreenToWorldPoint(new Vector3(vector.x, vector.y, transform.position.z - uICameraForControl.transform.position.z));
+		vector2.z = transform.position.z;
 		vector2 += offset;
 		return vector2;
 	}
@@ -119,7 +119,7 @@ public class Door060Gas : tk2dUIBaseItemControl
 		isBtnActive = true;
 		offset = Vector3.zero;
 		Vector3 vector = CalculateNewPos();
-		offset = base.transform.position - vector;
+		offset = transform.position - vector;
 		AudioSource.PlayClipAtPoint (gameManager.sndSnake, Camera.main.transform.position);
 	}
 
