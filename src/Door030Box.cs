@@ -35,10 +35,10 @@ public class Door030Box : tk2dUIBaseItemControl
 	}
 	private void UpdateBtnPosition()
 	{
-		Vector3 vector = this.CalculateNewPos();
-		vector.y = this.transform.position.y;
-		vector.z = this.transform.position.z;
-		this.transform.position = vector;
+		Vector3 v = this.CalculateNewPos();
+		v.y = this.transform.position.y;
+		v.z = this.transform.position.z;
+		this.transform.position = v;
 		if (this.uiItem.transform.localPosition.x > 1.6f) {
 			this.uiItem.transform.localPosition = new Vector3(1.6f, -2.4f, -3f);
 		}
@@ -55,12 +55,12 @@ public class Door030Box : tk2dUIBaseItemControl
 	}
 	private Vector3 CalculateNewPos()
 	{
-		Vector2 position = this.uiItem.Touch.position;
-		Camera uICameraForControl = tk2dUIManager.Instance.GetUICameraForControl(this.gameObject);
-		Vector3 vector = uICameraForControl.ScreenToWorldPoint(new Vector3(position.x, position.y, this.transform.position.z - uICameraForControl.transform.position.z));
-		vector.z = this.transform.position.z;
-		vector += this.offset;
-		return vector;
+		Vector2 touchPos = this.uiItem.Touch.position;
+		Camera uiCam = tk2dUIManager.Instance.GetUICameraForControl(this.gameObject);
+		Vector3 v = uiCam.ScreenToWorldPoint(new Vector3(touchPos.x, touchPos.y, this.transform.position.z - uiCam.transform.position.z));
+		v.z = this.transform.position.z;
+		v += this.offset;
+		return v;
 	}
 	public void ButtonDown()
 	{
@@ -69,8 +69,8 @@ public class Door030Box : tk2dUIBaseItemControl
 		}
 		this.isBtnActive = true;
 		this.offset = Vector3.zero;
-		Vector3 vector = this.CalculateNewPos();
-		this.offset = this.transform.position - vector;
+		Vector3 v = this.CalculateNewPos();
+		this.offset = this.transform.position - v;
 	}
 	public void ButtonRelease()
 	{

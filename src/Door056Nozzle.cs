@@ -40,9 +40,9 @@ public class Door056Nozzle : tk2dUIBaseItemControl
 
 	private void UpdateBtnPosition()
 	{
-		Vector3 vector = CalculateNewPos();
-		vector.z = transform.position.z;
-		transform.position = vector;
+		Vector3 v = CalculateNewPos();
+		v.z = transform.position.z;
+		transform.position = v;
 
 		if (transform.localPosition.x > 1.8f) {
 			transform.localPosition = new Vector3 (1.8f, transform.localPosition.y, transform.localPosition.z);
@@ -81,12 +81,12 @@ public class Door056Nozzle : tk2dUIBaseItemControl
 
 	private Vector3 CalculateNewPos()
 	{
-		Vector2 vector = uiItem.Touch.position;
-		Camera uICameraForControl = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
-		Vector3 vector2 = uICameraForControl.ScreenToWorldPoint(new Vector3(vector.x, vector.y, transform.position.z - uICameraForControl.transform.position.z));
-		vector2.z = transform.position.z;
-		vector2 += offset;
-		return vector2;
+		Vector2 touchPos = uiItem.Touch.position;
+		Camera uiCam = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
+		Vector3 v = uiCam.ScreenToWorldPoint(new Vector3(touchPos.x, touchPos.y, transform.position.z - uiCam.transform.position.z));
+		v.z = transform.position.z;
+		v += offset;
+		return v;
 	}
 
 	public void ButtonDown()
@@ -97,8 +97,8 @@ public class Door056Nozzle : tk2dUIBaseItemControl
 		AudioSource.PlayClipAtPoint (gameManager.sndClick, Camera.main.transform.position);
 		isBtnActive = true;
 		offset = Vector3.zero;
-		Vector3 vector = CalculateNewPos();
-		offset = transform.position - vector;
+		Vector3 v = CalculateNewPos();
+		offset = transform.position - v;
 	}
 
 

@@ -79,9 +79,9 @@ public class Door069MoveItem : tk2dUIBaseItemControl {
 
     Vector3 CalculateNewPos()
     {
-        Vector2 newPos = uiItem.Touch.position;
+        Vector2 touchPos = uiItem.Touch.position;
         Camera cam = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
-        Vector3 v = cam.ScreenToWorldPoint(new Vector3 (newPos.x, newPos.y, transform.position.z - cam.transform.position.z));
+        Vector3 v = cam.ScreenToWorldPoint(new Vector3 (touchPos.x, touchPos.y, transform.position.z - cam.transform.position.z));
         v.z = transform.position.z;
         v += offset;
         return v;

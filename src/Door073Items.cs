@@ -94,12 +94,12 @@ public class Door073Items : tk2dUIBaseItemControl
 	
 	Vector3 CalculateNewPos()
 	{
-		Vector2 pos = uiItem.Touch.position;
+		Vector2 touchPos = uiItem.Touch.position;
 		Camera UICamera = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
-		Vector3 touchPos = UICamera.ScreenToWorldPoint( new Vector3(pos.x, pos.y, transform.position.z - UICamera.transform.position.z) );
-		touchPos.z = transform.position.z;
-		touchPos += offset;
-		return touchPos;
+		Vector3 worldPos = UICamera.ScreenToWorldPoint( new Vector3(touchPos.x, touchPos.y, transform.position.z - UICamera.transform.position.z) );
+		worldPos.z = transform.position.z;
+		worldPos += offset;
+		return worldPos;
 	}
 	
 	public void ButtonDown()

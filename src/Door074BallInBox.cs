@@ -92,12 +92,12 @@ public class Door074BallInBox : tk2dUIBaseItemControl
 	
 	Vector3 CalculateNewPos()
 	{
-		Vector2 pos = uiItem.Touch.position;
+		Vector2 touchPos = uiItem.Touch.position;
 		Camera UICamera = tk2dUIManager.Instance.GetUICameraForControl(gameObject);
-		Vector3 touchPos = UICamera.ScreenToWorldPoint( new Vector3(pos.x, pos.y, transform.localPosition.z - UICamera.transform.localPosition.z) );
-		touchPos.z = transform.localPosition.z;
-		touchPos += offset;
-		return touchPos;
+		Vector3 worldPos = UICamera.ScreenToWorldPoint( new Vector3(touchPos.x, touchPos.y, transform.localPosition.z - UICamera.transform.localPosition.z) );
+		worldPos.z = transform.localPosition.z;
+		worldPos += offset;
+		return worldPos;
 	}
 	
 	public void ButtonDown()
