@@ -1,14 +1,14 @@
 using UnityEngine;
 public class Door026Box : MonoBehaviour
 {
-	private Vector2 transforms;
+	private Vector2 startPos;
 	
 	private GameManager gameManager;
 	
 	private void Start()
 	{
 		this.gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
-		this.transforms = this.gameObject.transform.localPosition;
+		this.startPos = this.gameObject.transform.localPosition;
 	}
 	public void OnDown()
 	{
@@ -17,7 +17,7 @@ public class Door026Box : MonoBehaviour
 	public void OnRelease()
 	{
 		this.GetComponent<Collider>().enabled = false;
-		LeanTween.moveLocalY(this.gameObject, this.transforms.y, Vector2.Distance(this.transforms, this.gameObject.transform.localPosition) / 5f).setOnComplete(delegate
+		LeanTween.moveLocalY(this.gameObject, this.startPos.y, Vector2.Distance(this.startPos, this.gameObject.transform.localPosition) / 5f).setOnComplete(delegate
 		{
 			AudioSource.PlayClipAtPoint(this.gameManager.sndTick, Camera.main.transform.position);
 			this.GetComponent<Collider>().enabled = true;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Door045Stone : MonoBehaviour {
 
-	Vector2 transforms;
+	Vector2 startPos;
 	GameManager gameManager;
 
 	public RoomController controller;
@@ -17,7 +17,7 @@ public class Door045Stone : MonoBehaviour {
 	{
 		gameManager = GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>();
 
-		transforms = gameObject.transform.localPosition;
+		startPos = gameObject.transform.localPosition;
 	}
 
 	public void OnDown()
@@ -33,7 +33,7 @@ public class Door045Stone : MonoBehaviour {
 
 		GetComponent<Collider>().enabled = false;
 
-		LeanTween.moveLocalY(gameObject, transforms.y, Vector2.Distance(transforms, gameObject.transform.localPosition)/5).setOnComplete(()=>{
+		LeanTween.moveLocalY(gameObject, startPos.y, Vector2.Distance(startPos, gameObject.transform.localPosition)/5).setOnComplete(()=>{
 			AudioSource.PlayClipAtPoint(gameManager.sndTick, Camera.main.transform.position);
 			GetComponent<Collider>().enabled = true;
 		});

@@ -15,8 +15,8 @@ public class Door064Chains : MonoBehaviour {
 	{
 		if(gameManager.GetDoorState() == 0)
 		{
-			PickedItem i = gameManager.GetInventoryController().GetActiveItem();
-			if(i != null && i.name.Equals("Tools"))
+			PickedItem item = gameManager.GetInventoryController().GetActiveItem();
+			if(item != null && item.name.Equals("Tools"))
 			{
 				AudioSource.PlayClipAtPoint(gameManager.sndTouch, Camera.main.transform.position);
 				gameManager.GetInventoryController().GetActiveCell().ExtractItem(true);
@@ -28,7 +28,7 @@ public class Door064Chains : MonoBehaviour {
 				GetComponent<Collider>().enabled = false;
 				this.enabled = false;
 			}
-			else if(i != null)
+			else if(item != null)
 			{
 				AudioSource.PlayClipAtPoint(gameManager.sndDz, Camera.main.transform.position);
 			}

@@ -14,8 +14,8 @@ public class Door064Glass : MonoBehaviour {
 	{
 		if(gameManager.GetDoorState() == 0)
 		{
-			PickedItem i = gameManager.GetInventoryController().GetActiveItem();
-			if(i != null && i.name.Equals("Bit"))
+			PickedItem item = gameManager.GetInventoryController().GetActiveItem();
+			if(item != null && item.name.Equals("Bit"))
 			{
 				AudioSource.PlayClipAtPoint(gameManager.sndGlass, Camera.main.transform.position);
 				gameManager.GetInventoryController().GetActiveCell().ExtractItem(true);

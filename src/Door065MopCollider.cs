@@ -15,8 +15,8 @@ public class Door065MopCollider : MonoBehaviour {
 	{
 		if(gameManager.GetDoorState() == 0)
 		{
-			PickedItem i = gameManager.GetInventoryController().GetActiveItem();
-			if(i != null && i.name.Equals("MopItem"))
+			PickedItem item = gameManager.GetInventoryController().GetActiveItem();
+			if(item != null && item.name.Equals("MopItem"))
 			{
 				AudioSource.PlayClipAtPoint(gameManager.sndTouch, Camera.main.transform.position);
 				gameManager.GetInventoryController().GetActiveCell().ExtractItem(true);
