@@ -3,7 +3,7 @@ using UnityEngine;
 public class Door092CellController : MonoBehaviour {
     private static int FIELD_SIZE = 4;
     public Door092Cell[] cells;
-    int x, y, id, q;
+    int x, y, id, tutorialStep;
     GameManager gameManager;
     public RoomController controller;
     public GameObject switchLevelRegion, item16, reset, touch;
@@ -101,7 +101,7 @@ public class Door092CellController : MonoBehaviour {
             LeanTween.cancel(touch);
             touch.transform.position = cells[12].transform.position;
             LeanTween.move(touch, cells[8].transform.position, 1f).setLoopClamp();
-            q = 0;
+            tutorialStep = 0;
         }
     }
 	
@@ -109,278 +109,278 @@ public class Door092CellController : MonoBehaviour {
     {
         if (controller.tutorialAnimator.transform.localPosition.x == 0)
         {
-            q++;
-            if (id == a[0] && q == 1)
+            tutorialStep++;
+            if (id == a[0] && tutorialStep == 1)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[13].transform.position;
                 LeanTween.move(touch, cells[12].transform.position, 1f).setLoopClamp();            
             }
-            else if (id == a[1] && q == 2)
+            else if (id == a[1] && tutorialStep == 2)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[9].transform.position;
                 LeanTween.move(touch, cells[13].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[2] && q == 3)
+            else if (id == a[2] && tutorialStep == 3)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[5].transform.position;
                 LeanTween.move(touch, cells[9].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[3] && q == 4)
+            else if (id == a[3] && tutorialStep == 4)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[1].transform.position;
                 LeanTween.move(touch, cells[5].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[4] && q == 5)
+            else if (id == a[4] && tutorialStep == 5)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[0].transform.position;
                 LeanTween.move(touch, cells[1].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[5] && q == 6)
+            else if (id == a[5] && tutorialStep == 6)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[4].transform.position;
                 LeanTween.move(touch, cells[0].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[6] && q == 7)
+            else if (id == a[6] && tutorialStep == 7)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[8].transform.position;
                 LeanTween.move(touch, cells[4].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[7] && q == 8)
+            else if (id == a[7] && tutorialStep == 8)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[12].transform.position;
                 LeanTween.move(touch, cells[8].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[8] && q == 9)
+            else if (id == a[8] && tutorialStep == 9)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[13].transform.position;
                 LeanTween.move(touch, cells[12].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[9] && q == 10)
+            else if (id == a[9] && tutorialStep == 10)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[14].transform.position;
                 LeanTween.move(touch, cells[13].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[10] && q == 11)
+            else if (id == a[10] && tutorialStep == 11)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[10].transform.position;
                 LeanTween.move(touch, cells[14].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[11] && q == 12)
+            else if (id == a[11] && tutorialStep == 12)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[6].transform.position;
                 LeanTween.move(touch, cells[10].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[12] && q == 13)
+            else if (id == a[12] && tutorialStep == 13)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[5].transform.position;
                 LeanTween.move(touch, cells[6].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[13] && q == 14)
+            else if (id == a[13] && tutorialStep == 14)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[1].transform.position;
                 LeanTween.move(touch, cells[5].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[14] && q == 15)
+            else if (id == a[14] && tutorialStep == 15)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[0].transform.position;
                 LeanTween.move(touch, cells[1].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[15] && q == 16)
+            else if (id == a[15] && tutorialStep == 16)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[4].transform.position;
                 LeanTween.move(touch, cells[0].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[16] && q == 17)
+            else if (id == a[16] && tutorialStep == 17)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[5].transform.position;
                 LeanTween.move(touch, cells[4].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[17] && q == 18)
+            else if (id == a[17] && tutorialStep == 18)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[9].transform.position;
                 LeanTween.move(touch, cells[5].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[18] && q == 19)
+            else if (id == a[18] && tutorialStep == 19)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[8].transform.position;
                 LeanTween.move(touch, cells[9].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[19] && q == 20)
+            else if (id == a[19] && tutorialStep == 20)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[12].transform.position;
                 LeanTween.move(touch, cells[8].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[20] && q == 21)
+            else if (id == a[20] && tutorialStep == 21)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[13].transform.position;
                 LeanTween.move(touch, cells[12].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[21] && q == 22)
+            else if (id == a[21] && tutorialStep == 22)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[9].transform.position;
                 LeanTween.move(touch, cells[13].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[22] && q == 23)
+            else if (id == a[22] && tutorialStep == 23)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[5].transform.position;
                 LeanTween.move(touch, cells[9].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[23] && q == 24)
+            else if (id == a[23] && tutorialStep == 24)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[6].transform.position;
                 LeanTween.move(touch, cells[5].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[24] && q == 25)
+            else if (id == a[24] && tutorialStep == 25)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[10].transform.position;
                 LeanTween.move(touch, cells[6].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[25] && q == 26)
+            else if (id == a[25] && tutorialStep == 26)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[14].transform.position;
                 LeanTween.move(touch, cells[10].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[26] && q == 27)
+            else if (id == a[26] && tutorialStep == 27)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[13].transform.position;
                 LeanTween.move(touch, cells[14].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[27] && q == 28)
+            else if (id == a[27] && tutorialStep == 28)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[9].transform.position;
                 LeanTween.move(touch, cells[13].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[28] && q == 29)
+            else if (id == a[28] && tutorialStep == 29)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[5].transform.position;
                 LeanTween.move(touch, cells[9].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[29] && q == 30)
+            else if (id == a[29] && tutorialStep == 30)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[6].transform.position;
                 LeanTween.move(touch, cells[5].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[30] && q == 31)
+            else if (id == a[30] && tutorialStep == 31)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[10].transform.position;
                 LeanTween.move(touch, cells[6].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[31] && q == 32)
+            else if (id == a[31] && tutorialStep == 32)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[9].transform.position;
                 LeanTween.move(touch, cells[10].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[32] && q == 33)
+            else if (id == a[32] && tutorialStep == 33)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[13].transform.position;
                 LeanTween.move(touch, cells[9].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[33] && q == 34)
+            else if (id == a[33] && tutorialStep == 34)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[14].transform.position;
                 LeanTween.move(touch, cells[13].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[34] && q == 35)
+            else if (id == a[34] && tutorialStep == 35)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[10].transform.position;
                 LeanTween.move(touch, cells[14].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[35] && q == 36)
+            else if (id == a[35] && tutorialStep == 36)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[6].transform.position;
                 LeanTween.move(touch, cells[10].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[36] && q == 37)
+            else if (id == a[36] && tutorialStep == 37)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[5].transform.position;
                 LeanTween.move(touch, cells[6].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[37] && q == 38)
+            else if (id == a[37] && tutorialStep == 38)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[9].transform.position;
                 LeanTween.move(touch, cells[5].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[38] && q == 39)
+            else if (id == a[38] && tutorialStep == 39)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[10].transform.position;
                 LeanTween.move(touch, cells[9].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[39] && q == 40)
+            else if (id == a[39] && tutorialStep == 40)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[14].transform.position;
                 LeanTween.move(touch, cells[10].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[40] && q == 41)
+            else if (id == a[40] && tutorialStep == 41)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[13].transform.position;
                 LeanTween.move(touch, cells[14].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[41] && q == 42)
+            else if (id == a[41] && tutorialStep == 42)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[9].transform.position;
                 LeanTween.move(touch, cells[13].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[42] && q == 43)
+            else if (id == a[42] && tutorialStep == 43)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[10].transform.position;
                 LeanTween.move(touch, cells[9].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[43] && q == 44)
+            else if (id == a[43] && tutorialStep == 44)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[11].transform.position;
                 LeanTween.move(touch, cells[10].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[44] && q == 45)
+            else if (id == a[44] && tutorialStep == 45)
             {
                 LeanTween.cancel(touch);
                 touch.transform.position = cells[15].transform.position;
                 LeanTween.move(touch, cells[11].transform.position, 1f).setLoopClamp();
             }
-            else if (id == a[45] && q == 46)
+            else if (id == a[45] && tutorialStep == 46)
             {
                 LeanTween.cancel(touch);
                 touch.SetActive(false);
